@@ -62,6 +62,8 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool active = true;
         internal bool kept;
+        /// <summary>Made by the start's scene builder: a part it lacks is made on request through Engine.MissingComponent.</summary>
+        public bool isPlaceholder;
         /// <summary>A prefab: kept out of the scene, only copied by Instantiate.</summary>
         public bool isAsset;
         public string tag = "Untagged";
@@ -103,7 +105,9 @@ namespace UnityEngine
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
-        public Component GetComponent(Type type) => components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed);
+        public Component GetComponent(Type type) =>
+            components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed) ??
+            (isPlaceholder && Engine.MissingComponent != null ? Engine.MissingComponent(this, type) : null);
         public T[] GetComponents<T>() => components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray();
         public T GetComponentInChildren<T>(bool includeInactive = false)
         {
@@ -217,6 +221,18 @@ namespace UnityEngine
         static readonly List<Object> toDestroy = new List<Object>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         internal static bool Loading;
+        /// <summary>Set by the start: makes the part that a placeholder object is asked for.</summary>
+        public static Func<GameObject, Type, Component> MissingComponent;
+
+        /// <summary>Adds a component without Awake, so its fields can be set first.</summary>
+        public static Component AddUnwoken(GameObject g, Type type)
+        {
+            bool loading = Loading;
+            Loading = true;
+            try { return g.AddComponent(type); } finally { Loading = loading; }
+        }
+        /// <summary>Awake and OnEnable of a component added with AddUnwoken (a scene being built does this itself).</summary>
+        public static void Awaken(Component c) { if (!Loading && c.gameObject.activeInHierarchy) Wake(c); }
         public static int FrameCount;
 
         /// <summary>Runs one frame of dt seconds of real time: Start, Update, coroutines, LateUpdate, destruction.</summary>
@@ -379,6 +395,15 @@ namespace UnityEngine
             o.destroyed = true;
         }
 
+        /// <summary>Destroys every object, kept ones included, as when the player quits; time starts again.</summary>
+        public static void Reset()
+        {
+            foreach (GameObject g in Objects.Where(g => g.transform.parent == null).ToList()) DestroyNow(g);
+            Objects.Clear();
+            toDestroy.Clear();
+            Time.Reset();
+        }
+
         /// <summary>Destroys every object that DontDestroyOnLoad did not keep; a scene load does this.</summary>
         internal static void Unload()
         {
@@ -404,7 +429,7 @@ namespace UnityEngine
         {
             bool loading = Loading;
             Loading = true;
-            var copy = new GameObject(g.name) { tag = g.tag, layer = g.layer, active = g.active };
+            var copy = new GameObject(g.name) { tag = g.tag, layer = g.layer, active = g.active, isPlaceholder = g.isPlaceholder };
             Loading = loading;
             map[g] = copy;
             map[g.transform] = copy.transform;

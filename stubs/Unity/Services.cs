@@ -16,6 +16,7 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
+        internal static void Reset() { time = 0; realtimeSinceStartup = 0; timeScale = 1f; }
         internal static void Advance(float dt)
         {
             unscaledDeltaTime = dt;
@@ -68,7 +69,8 @@ namespace UnityEngine
         public static void Log(object m) => Console.WriteLine(m);
         public static void LogWarning(object m) => Console.WriteLine("Warning: " + m);
         public static void LogError(object m) => Console.WriteLine("Error: " + m);
-        public static void LogException(Exception e) => Console.WriteLine("Exception: " + e);
+        public static void LogException(Exception e) =>
+            Console.WriteLine("Exception: " + e.GetType().Name + ": " + e.Message + " " + e.StackTrace?.Split('\n')[0].Trim());
     }
 
     public static class PlayerPrefs
@@ -122,8 +124,8 @@ namespace UnityEngine
                 var o = (ScriptableObject)Activator.CreateInstance(type, true);
                 JsonData data = JsonMapper.ToObject(File.ReadAllText(basePath + ".json"));
                 foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public))
-                    if (((IDictionary<string, JsonData>)data).TryGetValue(f.Name, out JsonData v) && v != null)
-                        f.SetValue(o, Convert.ChangeType(v.IsBoolean ? (object)(bool)v : v.ToString(), f.FieldType));
+                    if (((System.Collections.IDictionary)data).Contains(f.Name) && data[f.Name] != null)
+                        f.SetValue(o, Convert.ChangeType(data[f.Name].IsBoolean ? (object)(bool)data[f.Name] : data[f.Name].ToString(), f.FieldType));
                 o.name = name;
                 return o;
             }

@@ -1,0 +1,220 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using TMPro;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+/// <summary>
+/// Builds the three scenes as Unity would from the scene files: the shared objects of one short
+/// table, wired by the names the code's fields and lookups use; every other public GameObject or
+/// component field gets a placeholder object of its own. Prefabs are built the same way and only
+/// copied by Instantiate.
+/// </summary>
+public static class Scenes
+{
+    /// <summary>One shared object: name, tag, components, aliases (field names; "Owner.field" for one owner only), children, start inactive, inspector values.</summary>
+    class Entry
+    {
+        public string name, tag = "Untagged", parent;
+        public string[] types = new string[0], aliases = new string[0];
+        public bool inactive, saved;
+        public Dictionary<string, object> values = new Dictionary<string, object>();
+    }
+
+    static Entry E(string name, string types = "", string aliases = "", string tag = "Untagged", string parent = null, bool inactive = false, bool saved = false, params (string, object)[] values) =>
+        new Entry
+        {
+            name = name, tag = tag, parent = parent, inactive = inactive, saved = saved,
+            types = types.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries),
+            aliases = aliases.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries),
+            values = values.ToDictionary(v => v.Item1, v => v.Item2),
+        };
+
+    static readonly Entry[] Login =
+    {
+        E("SceneManager", "SceneController", "SceneController", tag: "SceneManager"),
+        E("LoginManager", "LoginManager"),
+    };
+
+    static readonly Entry[] Theater =
+    {
+        E("PropertyManager", "Property", "Property", saved: true, values: new[] { ("Property.coin", (object)100.0), ("Property.gem", 10), ("Property.energy", 10) }),
+        E("Timer", "Timer", "Time Timemanager", tag: "Timer", saved: true),
+        E("UIManager", "UIController", "UIController"),
+        E("FloorInfo", "FloorInfo FloorController", "Floor Floorinfo Propertyfloor", tag: "FloorInfo", saved: true,
+          values: new[] { ("FloorInfo.firsttime", (object)true), ("FloorController.open", true) }),
+        E("BuildingManager", "BuildingInfo BuildingController", "BuildingInfo Buildinginfo Buildingmanager BuildingController", tag: "BuildingInfo", saved: true,
+          values: new[] { ("BuildingInfo.newgame", (object)true), ("BuildingController.floorspace", 1f) }),
+        E("Boxoffice", "Info", "BoxInfo Boxinfo Propertybox", saved: true, values: new[] { ("Info.opencheck", (object)true), ("Info.boxcheck", true) }),
+        E("Concession", "Info", "ConInfo Coninfo Propertycon", saved: true, values: new[] { ("Info.opencheck", (object)true) }),
+        E("Set", "Boxsetting Consetting", "Qm"),
+        E("LevelM", "LevelM", saved: true, values: new[] { ("LevelM.firstcheck", (object)true) }),
+        E("ItemM", "ItemFun", "ItemFun", saved: true, values: new[] { ("ItemFun.firstcheck", (object)true) }),
+        E("HeartM", "HeartM", saved: true, values: new[] { ("HeartM.firstcheck", (object)true) }),
+        E("NetworkM", "NetworkM", saved: true, values: new[] { ("NetworkM.firstcheck", (object)true) }),
+        E("CusManager", "Totalcus ObjectPooler2", "CusM CustomerManager Totalcus", tag: "CusManager", saved: true, values: new[] { ("Totalcus.newgame", (object)true) }),
+        E("Purchaser", "Purchaser", saved: true),
+        E("AdM", "ADmanager"),
+        E("TutorialM", "Tutorial", saved: true),
+        E("Inviting", "Inviting", saved: true, values: new[] { ("Inviting.open", (object)true) }),
+        E("Shutter", "Shutter", tag: "Nextfloor"),
+        E("MusicManager", "MusicM", "MusicM", saved: true),
+        E("PopPanel"),
+        E("FloorLevelupPop", "Levelupfloor", "Levelupwindow", parent: "PopPanel", inactive: true),
+        E("FloorPop", "Floorsetting", "Settingwindow", parent: "PopPanel", inactive: true),
+        E("Choice", "ScreenPick", "ScreenPick", tag: "Choice"),
+        E("ScreenChoice", parent: "Choice", inactive: true),
+        E("MovieChoice", "MovieChoiceUI", "MC", parent: "Choice", inactive: true),
+        E("SpinResult", "MovieUnlock", "Mymoviepop.ScreenPick ReMovie.ScreenPick Usermoviepop.ScreenPick", inactive: true),
+        E("SpinWheel", "SpinWheel", inactive: true),
+        E("Boxobject", "Levelup", inactive: true),
+        E("Conobject", "Levelupcon", inactive: true),
+        E("Idlepop", "Idle", inactive: true),
+        E("DailyresultPOP", "Dailyresult", inactive: true),
+        E("Effect"), E("broom", parent: "Effect"),
+        E("ParticleCanvas"), E("Menji", parent: "ParticleCanvas"),
+        E("Headfloor", tag: "headfloor"),
+        E("Strongbtnsound", tag: "Strongbtnsound"),
+        E("Background", "Background"), E("ApplicationSet", "ApplicationSet"), E("SliderUI", "SliderUI"),
+        E("Adpop10", "Adpop10", inactive: true), E("Boxpop", "Boxpop", inactive: true), E("Conpop", "Conpop", inactive: true),
+        E("Couponpop", "Couponpop", inactive: true), E("DailyPop", "DailyPop", inactive: true), E("MyItemPop", "MyItemPop", inactive: true),
+        E("Mymoviepop", "Mymoviepop", inactive: true), E("PickMoviePop", "PickMoviePop", inactive: true), E("ReMovie", "ReMovie", inactive: true),
+        E("SettingPop", "SettingPop", inactive: true), E("Usermoviepop", "Usermoviepop", inactive: true), E("WheelIntro", "WheelIntro", inactive: true),
+    };
+
+    static readonly Entry[] Map = { E("WorldMapM", "WorldMapM") };
+
+    /// <summary>Prefabs: the root's components; their inner fields are wired inside the prefab first.</summary>
+    static readonly Dictionary<string, string> Prefabs = new Dictionary<string, string>
+    {
+        { "Floor", "FloorCheck Floorleftgraph ObjectPooler FloorState FloorState02" },
+        { "Customer", "Newplayer" },
+        { "popcorn", "Randomme" }, { "coke", "Randomme" }, { "broomprefab", "Broommoving" },
+        { "voice", "Myvoice" },
+    };
+
+    /// <summary>Which prefab a field holds, by owner and field name.</summary>
+    static readonly Dictionary<string, string> PrefabFields = new Dictionary<string, string>
+    {
+        { "BuildingController.Floor", "Floor" }, { "Shutter.Prefab", "Floor" }, { "Inviting.Prefab", "Customer" },
+    };
+
+    static readonly Assembly GameAssembly = typeof(Property).Assembly;
+    static Dictionary<string, GameObject> shared;
+    static Dictionary<string, GameObject> prefabs;
+
+    public static void Register()
+    {
+        SceneManager.Register(0, () => Build(Login));
+        SceneManager.Register(1, () => Build(Theater));
+        SceneManager.Register(2, () => Build(Map));
+        Engine.MissingComponent = Placeholder;
+    }
+
+    static void Build(Entry[] table)
+    {
+        shared = new Dictionary<string, GameObject>();
+        prefabs = new Dictionary<string, GameObject>();
+        if (table == Login && GameObject.FindGameObjectWithTag("SceneManager") != null) table = table.Skip(1).ToArray();
+        var made = new List<(Entry, GameObject)>();
+        foreach (Entry e in table)
+        {
+            var g = new GameObject(e.name) { tag = e.tag };
+            g.isPlaceholder = true;
+            if (e.parent != null) g.transform.SetParent(shared[e.parent].transform);
+            foreach (string t in e.types) g.AddComponent(GameAssembly.GetType(t));
+            if (e.saved) g.AddComponent<ES3AutoSave>();
+            foreach (var v in e.values)
+            {
+                string[] p = v.Key.Split('.');
+                Component c = g.GetComponent(GameAssembly.GetType(p[0]));
+                c.GetType().GetField(p[1]).SetValue(c, v.Value);
+            }
+            shared[e.name] = g;
+            foreach (string a in e.aliases) shared[a] = g;
+            made.Add((e, g));
+        }
+        foreach (var (e, g) in made)
+            foreach (Component c in g.GetComponents<Component>()) Wire(c, null);
+        foreach (var (e, g) in made) if (e.inactive) g.SetActive(false);
+    }
+
+    /// <summary>Fills the unset public fields of a project component: shared objects by name, else a placeholder child of its own.</summary>
+    static void Wire(Component c, GameObject prefabRoot)
+    {
+        Type type = c.GetType();
+        if (type.Assembly != GameAssembly) return;
+        foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public))
+        {
+            object value = f.GetValue(c);
+            Type ft = f.FieldType;
+            if (ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft))
+            {
+                if (value is UnityEngine.Object o && o) continue;
+                f.SetValue(c, Resolve(type, f.Name, ft, c.gameObject, prefabRoot));
+            }
+            else if (IsList(ft, out Type et) && (et == typeof(GameObject) || typeof(Component).IsAssignableFrom(et)))
+            {
+                IList list = ft.IsArray ? Array.CreateInstance(et, 30) : (IList)Activator.CreateInstance(ft);
+                for (int i = 0; i < 30; i++)
+                {
+                    object item = Resolve(type, f.Name + i, et, c.gameObject, prefabRoot);
+                    if (ft.IsArray) list[i] = item; else list.Add(item);
+                }
+                f.SetValue(c, list);
+            }
+        }
+        if (c is ObjectPooler pooler)
+            pooler.pools = new[] { "popcorn", "coke", "broom" }.Select(t => new ObjectPooler.Pool { tag = t, size = 10, Prefab = Prefab(t == "broom" ? "broomprefab" : t) }).ToList();
+        if (c is ObjectPooler2 pooler2)
+            pooler2.pools = new List<ObjectPooler2.Pool> { new ObjectPooler2.Pool { tag = "voice", size = 30, Prefab = Prefab("voice") } };
+    }
+
+    static bool IsList(Type t, out Type element)
+    {
+        element = t.IsArray ? t.GetElementType() : t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) ? t.GetGenericArguments()[0] : null;
+        return element != null;
+    }
+
+    static object Resolve(Type owner, string field, Type type, GameObject self, GameObject prefabRoot)
+    {
+        if (PrefabFields.TryGetValue(owner.Name + "." + field, out string prefab)) return As(Prefab(prefab), type);
+        if (prefabRoot != null && (field == "FloorCheck" || field == "floor")) return As(prefabRoot, type);
+        if (shared.TryGetValue(owner.Name + "." + field, out GameObject g) || shared.TryGetValue(field, out g)) return As(g, type);
+        if (type.Assembly == GameAssembly)
+        {
+            g = shared.Values.Concat(Engine.LiveObjects()).FirstOrDefault(s => s.GetComponents<Component>().Any(type.IsInstanceOfType));
+            if (g != null) return As(g, type);
+        }
+        var placeholder = new GameObject(field) { isPlaceholder = true };
+        placeholder.transform.SetParent(self.transform, false);
+        return As(placeholder, type);
+    }
+
+    static object As(GameObject g, Type type) => type == typeof(GameObject) ? (object)g : g.GetComponent(type);
+
+    static GameObject Prefab(string name)
+    {
+        if (prefabs.TryGetValue(name, out GameObject p)) return p;
+        p = prefabs[name] = new GameObject(name) { isAsset = true, isPlaceholder = true };
+        foreach (string t in Prefabs[name].Split(' ')) p.AddComponent(GameAssembly.GetType(t));
+        foreach (Component c in p.GetComponents<Component>()) Wire(c, p);
+        return p;
+    }
+
+    /// <summary>A placeholder answers a request for a part it lacks with a new one, wired like the rest.</summary>
+    static Component Placeholder(GameObject g, Type type)
+    {
+        if (type.IsAbstract || type.IsInterface || !typeof(Component).IsAssignableFrom(type)) return null;
+        if (type.Assembly == GameAssembly && shared.ContainsValue(g)) return null;
+        Component c = Engine.AddUnwoken(g, type);
+        if (type.Assembly == GameAssembly) Console.Error.WriteLine("placeholder part " + type.Name + " on " + g.name);
+        Wire(c, null);
+        if (g.activeInHierarchy) Engine.Awaken(c);
+        return c;
+    }
+}
