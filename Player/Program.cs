@@ -41,6 +41,8 @@ public static class Player
         Directory.CreateDirectory(Application.persistentDataPath);
         Application.internetReachability = offline ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
         Scenes.Register();
+        // A start is a new process: the SDK is not initialised yet (tests start several times in one).
+        BackEnd.Backend.IsInitialized = false;
         Engine.Reset();
         SceneManager.LoadScene(0);
         Engine.Step(Frame);

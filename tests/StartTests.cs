@@ -1,0 +1,80 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Starts the program on a fresh data folder, as a new device would.</summary>
+public abstract class FromStart
+{
+    protected readonly string data = Path.Combine(Path.GetTempPath(), "theater-test-" + Guid.NewGuid().ToString("N"));
+    protected readonly StringWriter log = new StringWriter();
+
+    protected void Start(bool offline = false)
+    {
+        Console.SetOut(log);
+        Player.Start(data, offline);
+    }
+
+    protected static string Look(string obj = null) => Player.Run(obj == null ? "look" : "look " + obj);
+
+    /// <summary>Starts, lets the login load the theater, and walks the tutorial to where time runs again.</summary>
+    protected void StartTheater()
+    {
+        Start();
+        Player.Wait(15);
+        Player.Run("TutorialM Sc01");
+        for (int i = 0; i < 7; i++) Player.Run("click");
+    }
+}
+
+public class StartTests : FromStart
+{
+    [Fact]
+    public void FirstStartSignsUpLogsInAndLoadsTheater()
+    {
+        StartTheater();
+        Assert.Contains("가입", log.ToString());
+        Assert.NotEqual("", PlayerPrefs.GetString("ID"));
+        string screen = Look("UIManager");
+        Assert.Contains("UIManager/Coin: 100.0만", screen);
+        Assert.Contains("UIManager/Jem: 10", screen);
+        Assert.Contains("UIManager/Day: 월", screen);
+        Assert.Contains("UIManager/Timetext: 오 전", screen);
+
+        Player.Wait(250);
+        Assert.Contains("UIManager/Timetext: 오 후", Look("UIManager"));
+        Player.Run("PropertyManager Usinggem 1");
+        Assert.Contains("UIManager/Jem: 9", Look("UIManager"));
+    }
+
+    [Fact]
+    public void ReturningPlayerLogsInWithStoredId()
+    {
+        Start();
+        Player.Wait(15);
+        string id = PlayerPrefs.GetString("ID");
+        log.GetStringBuilder().Clear();
+
+        Start();
+        Player.Wait(15);
+        Assert.DoesNotContain("가입", log.ToString());
+        Assert.Contains("로그인", log.ToString());
+        Assert.Equal(id, PlayerPrefs.GetString("ID"));
+        Assert.Contains("UIManager/Coin", Look());
+    }
+
+    [Fact]
+    public void OfflineStartShowsNoticeThenLoadsTheater()
+    {
+        Start(offline: true);
+        Player.Wait(3);
+        Assert.True(Player.Find("Notstable").activeSelf);
+        Assert.DoesNotContain("UIManager/Coin", Look());
+        Player.Wait(4);
+        Assert.Contains("UIManager/Coin", Look());
+        Assert.Equal("", PlayerPrefs.GetString("ID"));
+    }
+}
