@@ -24,6 +24,7 @@ namespace BackEnd
         static readonly object sync = new object();
         static JsonData db;
         static string loadedFrom;
+        static DateTime loadedWrite;
         static DateTime lastInDate;
         static string FilePath => Path.Combine(Application.persistentDataPath, "BackEndServer.json");
 
@@ -215,13 +216,17 @@ namespace BackEnd
         {
             Directory.CreateDirectory(Application.persistentDataPath);
             File.WriteAllText(FilePath, db.ToJson());
+            loadedWrite = File.GetLastWriteTimeUtc(FilePath);
             return (status, body);
         }
 
         static void Load()
         {
-            if (db != null && loadedFrom == FilePath) return;
+            // The file is read again when another hand (the operator, another process) changed it.
+            DateTime written = File.Exists(FilePath) ? File.GetLastWriteTimeUtc(FilePath) : DateTime.MinValue;
+            if (db != null && loadedFrom == FilePath && written == loadedWrite) return;
             loadedFrom = FilePath;
+            loadedWrite = written;
             db = File.Exists(FilePath) ? JsonMapper.ToObject(File.ReadAllText(FilePath)) : Obj("gamers", Arr(new JsonData[0]));
             foreach (string list in new[] { "gamers", "messages", "usedCoupons" })
                 if (!((IDictionary)db).Contains(list)) db[list] = Arr(new JsonData[0]);
