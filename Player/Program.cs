@@ -89,7 +89,8 @@ public static class Player
 
     static void Call(GameObject g, string method, string[] args, TextWriter output)
     {
-        foreach (Component c in g.GetComponents<Component>())
+        // A button may also open or close an object itself (SetActive).
+        foreach (object c in new object[] { g }.Concat(g.GetComponents<Component>()))
         {
             MethodInfo m = c.GetType().GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
             if (m == null) continue;
