@@ -41,8 +41,10 @@ public static class Player
         Directory.CreateDirectory(Application.persistentDataPath);
         Application.internetReachability = offline ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
         Scenes.Register();
-        // A start is a new process: the SDK is not initialised yet (tests start several times in one).
+        // A start is a new process: the SDK and the store are not initialised yet (tests start
+        // several times in one process).
         BackEnd.Backend.IsInitialized = false;
+        foreach (FieldInfo f in typeof(Purchaser).GetFields(BindingFlags.Static | BindingFlags.NonPublic)) f.SetValue(null, null);
         Engine.Reset();
         SceneManager.LoadScene(0);
         Engine.Step(Frame);

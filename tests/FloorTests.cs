@@ -3,25 +3,6 @@ using Xunit;
 
 public class FloorTests : FromStart
 {
-    static T Part<T>(string obj) => Player.Find(obj).GetComponent<T>();
-
-    /// <summary>Builds floor 2 with coins (nextfloor row 1: 50 coins, 30 s).</summary>
-    void BuildFloor2()
-    {
-        StartTheater();
-        Player.Run("Shutter Buildingfloor");
-        Assert.Equal(50.0, Part<Property>("PropertyManager").coin);
-        Player.Wait(33);
-        Assert.Equal(2, Part<BuildingInfo>("BuildingManager").currentfloor);
-    }
-
-    void PickScreen(int floor)
-    {
-        Player.Run("Choice OpenPicking " + floor);
-        Player.Run("Choice Calagain");
-        Player.Run("Choice Button1");
-    }
-
     [Fact]
     public void OpenFloorWithStartingFilmRunsItsCycle()
     {

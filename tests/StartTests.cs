@@ -28,6 +28,25 @@ public abstract class FromStart
         Player.Run("TutorialM Sc01");
         for (int i = 0; i < 7; i++) Player.Run("click");
     }
+
+    protected static T Part<T>(string obj) => Player.Find(obj).GetComponent<T>();
+
+    /// <summary>Builds floor 2 with coins (nextfloor row 1: 50 coins, 30 s).</summary>
+    protected void BuildFloor2()
+    {
+        StartTheater();
+        Player.Run("Shutter Buildingfloor");
+        Assert.Equal(50.0, Part<Property>("PropertyManager").coin);
+        Player.Wait(33);
+        Assert.Equal(2, Part<BuildingInfo>("BuildingManager").currentfloor);
+    }
+
+    protected static void PickScreen(int floor)
+    {
+        Player.Run("Choice OpenPicking " + floor);
+        Player.Run("Choice Calagain");
+        Player.Run("Choice Button1");
+    }
 }
 
 public class StartTests : FromStart

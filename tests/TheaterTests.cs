@@ -4,8 +4,6 @@ using Xunit;
 
 public class TheaterTests : FromStart
 {
-    static T Part<T>(string obj) => Player.Find(obj).GetComponent<T>();
-
     [Fact]
     public void FilmListLoadsWithFilm100InStock()
     {
