@@ -6,7 +6,8 @@ public class SaveTests : FromStart
     [Fact]
     public void DayEndSavesNextStartReloadsNewGameClears()
     {
-        StartTheater();
+        BuildFloor2();
+        Player.Run("ItemM Getitemgem 5");
         Player.Run("PropertyManager Usinggem 3");
         Player.Run("set Timer hour 15");
         Player.Wait(61);
@@ -19,6 +20,9 @@ public class SaveTests : FromStart
         Assert.Contains("UIManager/Jem: 7", screen);
         Assert.Contains("UIManager/Day: 화", screen);
         Assert.False(Player.Find("TutorialM").activeSelf);
+        Assert.Equal(2, Part<BuildingInfo>("BuildingManager").currentfloor);
+        Assert.Equal(5, Part<ItemFun>("ItemM").itemlist[1].howmany);
+        Assert.Equal(100, Part<FloorController>("FloorInfo").totalmovie[100].moviecode);
 
         Player.Run("SettingPop SetActive true");
         Player.Run("SettingPop ReNewGame");
