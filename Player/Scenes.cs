@@ -83,7 +83,7 @@ public static class Scenes
         E("Adpop10", "Adpop10", inactive: true), E("Boxpop", "Boxpop", inactive: true), E("Conpop", "Conpop", inactive: true),
         E("Couponpop", "Couponpop", inactive: true), E("DailyPop", "DailyPop", inactive: true), E("MyItemPop", "MyItemPop", inactive: true),
         E("Mymoviepop", "Mymoviepop", inactive: true), E("PickMoviePop", "PickMoviePop", inactive: true), E("ReMovie", "ReMovie", inactive: true),
-        E("SettingPop", "SettingPop", inactive: true), E("Usermoviepop", "Usermoviepop", inactive: true), E("WheelIntro", "WheelIntro", inactive: true),
+        E("SettingPop", "SettingPop", inactive: true), E("WorldMapM", "WorldMapM", inactive: true), E("Usermoviepop", "Usermoviepop", inactive: true), E("WheelIntro", "WheelIntro", inactive: true),
     };
 
     static readonly Entry[] Map = { E("WorldMapM", "WorldMapM") };

@@ -22,6 +22,7 @@ public class SceneController : MonoBehaviour
     {
         // Survives scene loads, so ID, password, noad and scnum persist between scenes.
         DontDestroyOnLoad(gameObject);
+        Instance = this;
     }
     public void MainLoader(int sceneIndex)
     {

@@ -105,7 +105,7 @@ namespace BackEnd
             g["token"] = new JsonData(Guid.NewGuid().ToString("N"));
             JsonData reply = Obj("access_token", g["token"]);
             reply["refresh_token"] = new JsonData(Guid.NewGuid().ToString("N"));
-            return Save(status, reply.ToJson());
+            return Save(status, Json(reply));
         }
 
         static (int, string) Insert(string table, SortedList parameters, string me)
@@ -119,7 +119,7 @@ namespace BackEnd
             row["owner_inDate"] = S(me);
             if (!((IDictionary)db["tables"]).Contains(table)) db["tables"][table] = Arr(new JsonData[0]);
             db["tables"][table].Add(row);
-            return Save(200, Obj("inDate", new JsonData(inDate)).ToJson());
+            return Save(200, Json(Obj("inDate", new JsonData(inDate))));
         }
 
         static (int, string) UseCoupon(string code, string me)
@@ -129,7 +129,7 @@ namespace BackEnd
             if (db["usedCoupons"].Cast<JsonData>().Any(u => u.ToString() == used))
                 return Reply(412, Obj("message", new JsonData("already used coupon")));
             db["usedCoupons"].Add(new JsonData(used));
-            return Save(200, Obj("uuid", new JsonData(uuid)).ToJson());
+            return Save(200, Json(Obj("uuid", new JsonData(uuid))));
         }
 
         static (int, string) Messages(string method, string path, string receiver, string content, string me)
@@ -142,7 +142,7 @@ namespace BackEnd
                 m["sender"] = S(me); m["receiver"] = S(receiver); m["content"] = S(content);
                 m["senderDeleted"] = new JsonData(false); m["receiverDeleted"] = new JsonData(false);
                 all.Add(m);
-                return Save(200, Obj("inDate", m["inDate"]["S"]).ToJson());
+                return Save(200, Json(Obj("inDate", m["inDate"]["S"])));
             }
             bool received = path.StartsWith(URLS.GET_RECEIVED_MESSAGE_LIST);
             string side = received ? "receiver" : "sender";
@@ -209,13 +209,20 @@ namespace BackEnd
             foreach (JsonData i in items) d.Add(i);
             return d;
         }
-        static (int, string) Reply(int status, JsonData body) => (status, body.ToJson());
+        static (int, string) Reply(int status, JsonData body) => (status, Json(body));
+        /// <summary>JSON of the data as it is now (JsonData.ToJson keeps an old text once nested values change).</summary>
+        internal static string Json(JsonData d)
+        {
+            var w = new JsonWriter();
+            d.ToJson(w);
+            return w.ToString();
+        }
         static (int, string) NotFound(string what) => Reply(404, Obj("message", new JsonData(what + " not found")));
 
         static (int, string) Save(int status, string body)
         {
             Directory.CreateDirectory(Application.persistentDataPath);
-            File.WriteAllText(FilePath, db.ToJson());
+            File.WriteAllText(FilePath, Json(db));
             loadedWrite = File.GetLastWriteTimeUtc(FilePath);
             return (status, body);
         }

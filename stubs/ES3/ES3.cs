@@ -249,7 +249,9 @@ public class ES3AutoSaveMgr
     internal static void WriteFile(string path, JsonData data)
     {
         Directory.CreateDirectory(Path.GetDirectoryName(path));
-        File.WriteAllText(path, data.ToJson());
+        var w = new JsonWriter();
+        data.ToJson(w);
+        File.WriteAllText(path, w.ToString());
     }
 
     class ES3PlainType : ES3Type
