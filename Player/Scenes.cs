@@ -67,7 +67,7 @@ public static class Scenes
         E("FloorLevelupPop", "Levelupfloor", "Levelupwindow", parent: "PopPanel", inactive: true),
         E("FloorPop", "Floorsetting", "Settingwindow", parent: "PopPanel", inactive: true),
         E("Choice", "ScreenPick", "ScreenPick", tag: "Choice"),
-        E("ScreenChoice", parent: "Choice", inactive: true),
+        E("ScreenChoice", "SCupdate", parent: "Choice", inactive: true),
         E("MovieChoice", "MovieChoiceUI", "MC", parent: "Choice", inactive: true),
         E("SpinResult", "MovieUnlock", "Mymoviepop.ScreenPick ReMovie.ScreenPick Usermoviepop.ScreenPick", inactive: true),
         E("SpinWheel", "SpinWheel", inactive: true),
@@ -83,7 +83,16 @@ public static class Scenes
         E("Adpop10", "Adpop10", inactive: true), E("Boxpop", "Boxpop", inactive: true), E("Conpop", "Conpop", inactive: true),
         E("Couponpop", "Couponpop", inactive: true), E("DailyPop", "DailyPop", inactive: true), E("MyItemPop", "MyItemPop", inactive: true),
         E("Mymoviepop", "Mymoviepop", inactive: true), E("PickMoviePop", "PickMoviePop", inactive: true), E("ReMovie", "ReMovie", inactive: true),
-        E("SettingPop", "SettingPop", inactive: true), E("WorldMapM", "WorldMapM", inactive: true), E("Usermoviepop", "Usermoviepop", inactive: true), E("WheelIntro", "WheelIntro", inactive: true),
+        E("SettingPop", "SettingPop", inactive: true), E("WorldMapM", "WorldMapM", inactive: true),
+        E("Genre01", "Genre01"), E("Genre02", "Genre02"), E("Genre03", "Genre03"), E("Genre04", "Genre04"),
+        E("Genre05", "Genre05"), E("Genre06", "Genre06"), E("Genre07", "Genre07"), E("Genre08", "Genre08"),
+        E("HeartMoving", "HeartMoving"), E("Upup", "Upup"), E("Close1", "Close1"), E("Close3", "Close3"), E("Whirl", "Whirl"),
+        E("Rotatearound", "Rotatearound"), E("Rotationeffect", "Rotationeffect"),
+        E("CanvasPosition", "CanvasPosition"), E("CanvasSizeCheck", "CanvasSizeCheck"), E("CanvasSizeCheck2", "CanvasSizeCheck2"),
+        E("Boundary", "DestroyByBoundary"),
+        E("CFX_AutoRotate", "CFX_AutoRotate"), E("CFX_Demo_RandomDir", "CFX_Demo_RandomDir"), E("CFX_Demo_Translate", "CFX_Demo_Translate"),
+        E("CFX_Demo_RandomDirectionTranslate", "CFX_Demo_RandomDirectionTranslate"), E("CFX_Demo_RotateCamera", "CFX_Demo_RotateCamera"),
+        E("CFX_AutoDestructShuriken", "CFX_AutoDestructShuriken"), E("Usermoviepop", "Usermoviepop", inactive: true), E("WheelIntro", "WheelIntro", inactive: true),
     };
 
     static readonly Entry[] Map = { E("WorldMapM", "WorldMapM") };

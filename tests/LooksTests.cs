@@ -1,0 +1,31 @@
+using UnityEngine;
+using Xunit;
+
+public class LooksTests : FromStart
+{
+    [Fact]
+    public void LooksRunByThemselves()
+    {
+        StartTheater();
+        Quaternion whirl = Player.Find("Whirl").transform.rotation, heart = Player.Find("HeartMoving").transform.rotation;
+        Assert.True(Player.Find("Sky1").activeSelf);                 // morning sky at hour 0
+        Assert.False(Player.Find("Sky2").activeSelf);
+        Assert.Equal(new Vector3(1, 1, 0), Player.Find("CanvasSizeCheck").transform.localScale);
+        Player.Wait(1.5f);
+        Assert.False(Player.Find("Close1").activeSelf);
+        Assert.False(Player.Find("Upup").activeSelf);
+        Assert.True(Player.Find("Close3").activeSelf);
+        Player.Wait(4);
+        Assert.False(Player.Find("Close3").activeSelf);
+        Assert.NotEqual(whirl.eulerAngles, Player.Find("Whirl").transform.rotation.eulerAngles);
+        Assert.NotEqual(heart.eulerAngles, Player.Find("HeartMoving").transform.rotation.eulerAngles);
+
+        Player.Run("ScreenChoice SetActive true");                   // SCupdate refreshes the prices
+        Assert.Contains("Choice/price1", Look("Choice"));
+        Player.Run("set Timer hour 7");
+        Player.Wait(72);                                             // 8 o'clock: the morning sky fades out
+        Assert.True(Player.Find("Sky2").activeSelf);
+        Assert.False(Player.Find("Sky1").activeSelf);
+        Assert.DoesNotContain("Exception", log.ToString());
+    }
+}
