@@ -308,7 +308,7 @@ static class ES3Json
         if (d == null) return t.IsValueType ? Activator.CreateInstance(t) : null;
         if (t == typeof(string)) return d.IsString ? (string)d : d.ToString();
         if (t == typeof(bool)) return (bool)d;
-        if (t.IsEnum) return Enum.ToObject(t, Number(d));
+        if (t.IsEnum) return Enum.ToObject(t, (long)Number(d));
         if (t.IsPrimitive) return Convert.ChangeType(Number(d), t);
         if (t.IsArray)
         {
