@@ -46,17 +46,19 @@ public static class Scenes
         E("Timer", "Timer", "Time Timemanager", tag: "Timer", saved: true),
         E("UIManager", "UIController", "UIController"),
         E("FloorInfo", "FloorInfo FloorController", "Floor Floorinfo Propertyfloor", tag: "FloorInfo", saved: true,
-          values: new[] { ("FloorInfo.firsttime", (object)true), ("FloorController.open", true) }),
+          values: new[] { ("FloorInfo.firsttime", (object)true), ("FloorController.open", true), ("FloorInfo.waitingpointx", 3f), ("FloorInfo.inmoviespot", 6f) }),
         E("BuildingManager", "BuildingInfo BuildingController", "BuildingInfo Buildinginfo Buildingmanager BuildingController", tag: "BuildingInfo", saved: true,
           values: new[] { ("BuildingInfo.newgame", (object)true), ("BuildingController.floorspace", 1f) }),
-        E("Boxoffice", "Info", "BoxInfo Boxinfo Propertybox", saved: true, values: new[] { ("Info.opencheck", (object)true), ("Info.boxcheck", true) }),
-        E("Concession", "Info", "ConInfo Coninfo Propertycon", saved: true, values: new[] { ("Info.opencheck", (object)true) }),
+        E("Boxoffice", "Info", "BoxInfo Boxinfo Propertybox", saved: true, values: new[] { ("Info.opencheck", (object)true), ("Info.boxcheck", true),
+          ("Info.speed", 6f), ("Info.waitingpointx", 1.5f), ("Info.waitingpointy", 2.4f), ("Info.price", 1.0), ("Info.priceoption", 100f) }),
+        E("Concession", "Info", "ConInfo Coninfo Propertycon", saved: true, values: new[] { ("Info.opencheck", (object)true),
+          ("Info.speed", 6f), ("Info.waitingpointx", 3.5f), ("Info.waitingpointy", 2.4f), ("Info.price", 1.0), ("Info.priceoption", 100f) }),
         E("Set", "Boxsetting Consetting", "Qm"),
         E("LevelM", "LevelM", saved: true, values: new[] { ("LevelM.firstcheck", (object)true) }),
         E("ItemM", "ItemFun", "ItemFun", saved: true, values: new[] { ("ItemFun.firstcheck", (object)true) }),
         E("HeartM", "HeartM", saved: true, values: new[] { ("HeartM.firstcheck", (object)true) }),
         E("NetworkM", "NetworkM", saved: true, values: new[] { ("NetworkM.firstcheck", (object)true) }),
-        E("CusManager", "Totalcus ObjectPooler2", "CusM CustomerManager Totalcus", tag: "CusManager", saved: true, values: new[] { ("Totalcus.newgame", (object)true) }),
+        E("CusManager", "Totalcus ObjectPooler2", "CusM CustomerManager Totalcus", tag: "CusManager", saved: true, values: new[] { ("Totalcus.newgame", (object)true), ("Totalcus.walkingspeed", 2f) }),
         E("Purchaser", "Purchaser", saved: true),
         E("AdM", "ADmanager"),
         E("TutorialM", "Tutorial", saved: true),
@@ -80,6 +82,8 @@ public static class Scenes
         E("Headfloor", tag: "headfloor"),
         E("Strongbtnsound", tag: "Strongbtnsound"),
         E("Background", "Background"), E("ApplicationSet", "ApplicationSet"), E("SliderUI", "SliderUI"),
+        E("Ticketslider", "Slider", parent: "SliderUI", values: new[] { ("Slider.minValue", (object)50f), ("Slider.maxValue", 200f) }),
+        E("Conslider", "Slider", parent: "SliderUI", values: new[] { ("Slider.minValue", (object)50f), ("Slider.maxValue", 200f) }),
         E("Adpop10", "Adpop10", inactive: true), E("Boxpop", "Boxpop", inactive: true), E("Conpop", "Conpop", inactive: true),
         E("Couponpop", "Couponpop", inactive: true), E("DailyPop", "DailyPop", inactive: true), E("MyItemPop", "MyItemPop", inactive: true),
         E("Mymoviepop", "Mymoviepop", inactive: true), E("PickMoviePop", "PickMoviePop", inactive: true), E("ReMovie", "ReMovie", inactive: true),
@@ -97,10 +101,10 @@ public static class Scenes
 
     static readonly Entry[] Map = { E("WorldMapM", "WorldMapM") };
 
-    /// <summary>Prefabs: the root's components; their inner fields are wired inside the prefab first.</summary>
+    /// <summary>Prefabs: the root's components ("Child/Type": on an inactive child); their inner fields are wired inside the prefab first.</summary>
     static readonly Dictionary<string, string> Prefabs = new Dictionary<string, string>
     {
-        { "Floor", "FloorCheck Floorleftgraph ObjectPooler FloorState FloorState02" },
+        { "Floor", "FloorCheck Floorleftgraph ObjectPooler FloorState W/FloorState02" },
         { "Customer", "Newplayer" },
         { "popcorn", "Randomme" }, { "coke", "Randomme" }, { "broomprefab", "Broommoving" },
         { "voice", "Myvoice" },
@@ -111,6 +115,12 @@ public static class Scenes
     {
         { "BuildingController.Floor", "Floor" }, { "Shutter.Prefab", "Floor" }, { "Inviting.Prefab", "Customer" },
     };
+
+    /// <summary>Prefab fields that hold the prefab's own part, though a scene object has that name.</summary>
+    static readonly HashSet<string> OwnParts = new HashSet<string> { "Myvoice.Background", "FloorState.Shutter" };
+
+    /// <summary>Inspector values of prefabs: a new floor takes its number when it starts.</summary>
+    static readonly Dictionary<string, object> PrefabValues = new Dictionary<string, object> { { "FloorCheck.myfloor", 1 } };
 
     static readonly Assembly GameAssembly = typeof(Property).Assembly;
     static Dictionary<string, GameObject> shared;
@@ -135,12 +145,12 @@ public static class Scenes
             var g = new GameObject(e.name) { tag = e.tag };
             g.isPlaceholder = true;
             if (e.parent != null) g.transform.SetParent(shared[e.parent].transform);
-            foreach (string t in e.types) g.AddComponent(GameAssembly.GetType(t));
+            foreach (string t in e.types) g.AddComponent(TypeNamed(t));
             if (e.saved) g.AddComponent<ES3AutoSave>();
             foreach (var v in e.values)
             {
                 string[] p = v.Key.Split('.');
-                Component c = g.GetComponent(GameAssembly.GetType(p[0]));
+                Component c = g.GetComponent(TypeNamed(p[0]));
                 c.GetType().GetField(p[1]).SetValue(c, v.Value);
             }
             shared[e.name] = g;
@@ -183,6 +193,8 @@ public static class Scenes
             pooler2.pools = new List<ObjectPooler2.Pool> { new ObjectPooler2.Pool { tag = "voice", size = 30, Prefab = Prefab("voice") } };
     }
 
+    static Type TypeNamed(string name) => GameAssembly.GetType(name) ?? typeof(Slider).Assembly.GetTypes().First(t => t.Name == name);
+
     static bool IsList(Type t, out Type element)
     {
         element = t.IsArray ? t.GetElementType() : t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) ? t.GetGenericArguments()[0] : null;
@@ -193,7 +205,10 @@ public static class Scenes
     {
         if (PrefabFields.TryGetValue(owner.Name + "." + field, out string prefab)) return As(Prefab(prefab), type);
         if (prefabRoot != null && (field == "FloorCheck" || field == "floor")) return As(prefabRoot, type);
-        if (shared.TryGetValue(owner.Name + "." + field, out GameObject g) || shared.TryGetValue(field, out g)) return As(g, type);
+        if (prefabRoot != null && prefabRoot.transform.Find(field) != null) return As(prefabRoot.transform.Find(field).gameObject, type);
+        GameObject g = null;
+        if (!(prefabRoot != null && OwnParts.Contains(owner.Name + "." + field)) &&
+            (shared.TryGetValue(owner.Name + "." + field, out g) || shared.TryGetValue(field, out g))) return As(g, type);
         if (type.Assembly == GameAssembly)
         {
             g = shared.Values.Concat(Engine.LiveObjects()).FirstOrDefault(s => s.GetComponents<Component>().Any(type.IsInstanceOfType));
@@ -210,8 +225,21 @@ public static class Scenes
     {
         if (prefabs.TryGetValue(name, out GameObject p)) return p;
         p = prefabs[name] = new GameObject(name) { isAsset = true, isPlaceholder = true };
-        foreach (string t in Prefabs[name].Split(' ')) p.AddComponent(GameAssembly.GetType(t));
-        foreach (Component c in p.GetComponents<Component>()) Wire(c, p);
+        foreach (string t in Prefabs[name].Split(' '))
+        {
+            string[] part = t.Split('/');
+            GameObject holder = p;
+            if (part.Length == 2)
+            {
+                holder = new GameObject(part[0]) { isPlaceholder = true };
+                holder.transform.SetParent(p.transform, false);
+                holder.SetActive(false);
+            }
+            Component c = holder.AddComponent(GameAssembly.GetType(part.Last()));
+            foreach (var v in PrefabValues.Where(v => v.Key.StartsWith(c.GetType().Name + ".")))
+                c.GetType().GetField(v.Key.Split('.')[1]).SetValue(c, v.Value);
+        }
+        foreach (Component c in p.GetComponentsInChildren<Component>()) Wire(c, p);
         return p;
     }
 

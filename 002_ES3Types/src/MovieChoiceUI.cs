@@ -20,6 +20,7 @@ public class MovieChoiceUI : MonoBehaviour
     public GameObject ScreenPick;
     public GameObject Property;
     public GameObject Shutter;
+    public GameObject BuildingManager;
     public int tempscreennum;
     public int tempcoin;
     public int sortnum;
@@ -107,10 +108,13 @@ public class MovieChoiceUI : MonoBehaviour
         floorinfo.screentype[t] = tempscreennum;
         floorinfo.opencheck[t] = true;
         floorinfo.ppp[t]++;
+        // A floor raised by the shutter waits in notyetfloor until a film opens it.
+        BuildingManager.GetComponent<BuildingInfo>().notyetfloor--;
         if (tempscreennum == 6)
         {
             // The two-floor screen: a floor is raised above t as its upper half, type 7.
             Shutter.GetComponent<Shutter>().MakeShutter();
+            BuildingManager.GetComponent<BuildingInfo>().notyetfloor--;
             t++;
             floorinfo.screentype[t] = 7;
             floorinfo.opencheck[t] = true;

@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using LitJson;
 
@@ -70,7 +71,7 @@ namespace UnityEngine
         public static void LogWarning(object m) => Console.WriteLine("Warning: " + m);
         public static void LogError(object m) => Console.WriteLine("Error: " + m);
         public static void LogException(Exception e) =>
-            Console.WriteLine("Exception: " + e.GetType().Name + ": " + e.Message + " " + e.StackTrace?.Split('\n')[0].Trim());
+            Console.WriteLine("Exception: " + e.GetType().Name + ": " + e.Message + " " + string.Join(" / ", (e.StackTrace ?? "").Split((char)10).Take(3)));
     }
 
     public static class PlayerPrefs
