@@ -101,10 +101,10 @@ public static class Scenes
 
     static readonly Entry[] Map = { E("WorldMapM", "WorldMapM") };
 
-    /// <summary>Prefabs: the root's components ("Child/Type": on an inactive child); their inner fields are wired inside the prefab first.</summary>
+    /// <summary>Prefabs: the root's components ("Child/Type": on an inactive child, "Child:Type": on an active one); their inner fields are wired inside the prefab first.</summary>
     static readonly Dictionary<string, string> Prefabs = new Dictionary<string, string>
     {
-        { "Floor", "FloorCheck Floorleftgraph ObjectPooler FloorState W/FloorState02" },
+        { "Floor", "FloorCheck Floorleftgraph ObjectPooler State:FloorState W/FloorState02" },
         { "Customer", "Newplayer" },
         { "popcorn", "Randomme" }, { "coke", "Randomme" }, { "broomprefab", "Broommoving" },
         { "voice", "Myvoice" },
@@ -119,12 +119,16 @@ public static class Scenes
     /// <summary>Prefab fields that hold the prefab's own part, though a scene object has that name.</summary>
     static readonly HashSet<string> OwnParts = new HashSet<string> { "Myvoice.Background", "FloorState.Shutter" };
 
+    /// <summary>Prefab fields that name one part of the prefab under two names: the brooms' parent.</summary>
+    static readonly Dictionary<string, string> PrefabAliases = new Dictionary<string, string> { { "BroomParent", "Broom" } };
+
     /// <summary>Inspector values of prefabs: a new floor takes its number when it starts.</summary>
     static readonly Dictionary<string, object> PrefabValues = new Dictionary<string, object> { { "FloorCheck.myfloor", 1 } };
 
     static readonly Assembly GameAssembly = typeof(Property).Assembly;
     static Dictionary<string, GameObject> shared;
     static Dictionary<string, GameObject> prefabs;
+    static readonly HashSet<GameObject> tableObjects = new HashSet<GameObject>();
 
     public static void Register()
     {
@@ -154,6 +158,7 @@ public static class Scenes
                 c.GetType().GetField(p[1]).SetValue(c, v.Value);
             }
             shared[e.name] = g;
+            tableObjects.Add(g);
             foreach (string a in e.aliases) shared[a] = g;
             made.Add((e, g));
         }
@@ -205,6 +210,7 @@ public static class Scenes
     {
         if (PrefabFields.TryGetValue(owner.Name + "." + field, out string prefab)) return As(Prefab(prefab), type);
         if (prefabRoot != null && (field == "FloorCheck" || field == "floor")) return As(prefabRoot, type);
+        if (prefabRoot != null && PrefabAliases.TryGetValue(field, out string alias)) field = alias;
         if (prefabRoot != null && prefabRoot.transform.Find(field) != null) return As(prefabRoot.transform.Find(field).gameObject, type);
         GameObject g = null;
         if (!(prefabRoot != null && OwnParts.Contains(owner.Name + "." + field)) &&
@@ -227,13 +233,13 @@ public static class Scenes
         p = prefabs[name] = new GameObject(name) { isAsset = true, isPlaceholder = true };
         foreach (string t in Prefabs[name].Split(' '))
         {
-            string[] part = t.Split('/');
+            string[] part = t.Split('/', ':');
             GameObject holder = p;
             if (part.Length == 2)
             {
                 holder = new GameObject(part[0]) { isPlaceholder = true };
                 holder.transform.SetParent(p.transform, false);
-                holder.SetActive(false);
+                holder.SetActive(t.Contains(":"));
             }
             Component c = holder.AddComponent(GameAssembly.GetType(part.Last()));
             foreach (var v in PrefabValues.Where(v => v.Key.StartsWith(c.GetType().Name + ".")))
@@ -247,7 +253,7 @@ public static class Scenes
     static Component Placeholder(GameObject g, Type type)
     {
         if (type.IsAbstract || type.IsInterface || !typeof(Component).IsAssignableFrom(type)) return null;
-        if (type.Assembly == GameAssembly && shared.ContainsValue(g)) return null;
+        if (type.Assembly == GameAssembly && tableObjects.Contains(g)) return null;
         Component c = Engine.AddUnwoken(g, type);
         if (type.Assembly == GameAssembly) Console.Error.WriteLine("placeholder part " + type.Name + " on " + g.name);
         Wire(c, null);

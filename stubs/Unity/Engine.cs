@@ -32,7 +32,7 @@ namespace UnityEngine
             if (go != null) go.transform.root.gameObject.kept = true;
         }
         public static T FindObjectOfType<T>() where T : Object =>
-            Engine.Objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
+            Engine.Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).FirstOrDefault();
 
         public static T Instantiate<T>(T original) where T : Object => Engine.Clone(original, null);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => Engine.Clone(original, parent);

@@ -71,7 +71,7 @@ namespace UnityEngine
         public static void LogWarning(object m) => Console.WriteLine("Warning: " + m);
         public static void LogError(object m) => Console.WriteLine("Error: " + m);
         public static void LogException(Exception e) =>
-            Console.WriteLine("Exception: " + e.GetType().Name + ": " + e.Message + " " + string.Join(" / ", (e.StackTrace ?? "").Split((char)10).Take(3)));
+            Console.WriteLine("Exception: " + e.GetType().Name + ": " + e.Message.Replace((char)10, (char)32) + " " + string.Join(" / ", e.StackTrace.Split((char)10).Take(3)));
     }
 
     public static class PlayerPrefs
