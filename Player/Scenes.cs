@@ -55,7 +55,8 @@ public static class Scenes
           ("Info.speed", 6f), ("Info.waitingpointx", 3.5f), ("Info.waitingpointy", 2.4f), ("Info.price", 1.0), ("Info.priceoption", 100f) }),
         E("Set", "Boxsetting Consetting", "Qm"),
         E("LevelM", "LevelM", saved: true, values: new[] { ("LevelM.firstcheck", (object)true) }),
-        E("ItemM", "ItemFun", "ItemFun", saved: true, values: new[] { ("ItemFun.firstcheck", (object)true) }),
+        E("ItemM", "ItemFun", "ItemFun", saved: true, values: new[] { ("ItemFun.firstcheck", (object)true) }
+          .Concat(Enumerable.Range(1, 8).Select(i => ("ItemFun.itemtime" + i, (object)300))).ToArray()),
         E("HeartM", "HeartM", saved: true, values: new[] { ("HeartM.firstcheck", (object)true) }),
         E("NetworkM", "NetworkM", saved: true, values: new[] { ("NetworkM.firstcheck", (object)true) }),
         E("CusManager", "Totalcus ObjectPooler2", "CusM CustomerManager Totalcus", tag: "CusManager", saved: true, values: new[] { ("Totalcus.newgame", (object)true), ("Totalcus.walkingspeed", 2f) }),

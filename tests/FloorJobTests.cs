@@ -1,0 +1,108 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Floors, screen types, screenings, customers, litter and floor settings.</summary>
+public class FloorJobTests : FromStart
+{
+    void OpenFloor2()
+    {
+        BuildFloor2();
+        PickScreen(2);
+        Player.Run("MovieChoice Choice1");
+    }
+
+    [Fact]
+    public void EnergyFinishesBuildTooFewCoinsAlerts()
+    {
+        StartTheater();
+        Player.Run("Shutter Buildingfloor");
+        Player.Run("Shutter Usingenergy");                             // nextfloor row 1: 1 energy
+        Assert.Equal(9, Part<Property>("PropertyManager").energy);
+        Player.Wait(3);
+        Assert.Equal(2, Part<BuildingInfo>("BuildingManager").currentfloor);
+        Assert.Contains("Shutter/Price: 200만", Look("Shutter"));       // row 2
+        Player.Run("Shutter Buildingfloor");                           // 50 coins left
+        Assert.True(Player.Find("Coinalert").activeSelf);
+        Assert.Equal(50.0, Part<Property>("PropertyManager").coin);
+    }
+
+    [Fact]
+    public void ScreenTypesPricesLevelsAndTwoFloorScreen()
+    {
+        BuildFloor2();
+        Player.Run("Choice OpenPicking 2");
+        Player.Run("ScreenChoice SetActive true");                     // SCupdate runs Calagain
+        string prices = Look("Choice");
+        Assert.Contains("Choice/price1: 05만", prices);
+        Assert.Contains("Choice/price6: 100만", prices);
+        Player.Run("Choice Button2");
+        Assert.True(Player.Find("Level2").activeSelf);                 // rank 1
+        Player.Run("set LevelM theatherlevel 4");
+        Player.Run("set BuildingManager currentfloor 3");
+        Player.Run("Choice Button6");
+        Assert.True(Player.Find("IMEXAlert").activeSelf);              // not the top floor
+        Player.Run("set BuildingManager currentfloor 2");
+        Player.Run("Choice Button6");
+        Assert.True(Player.Find("Coinalert").activeSelf);              // 100 coins, 50 in hand
+        Player.Run("set PropertyManager coin 1000");
+        Player.Run("Choice Button6");
+        Player.Run("MovieChoice Choice1");
+        var info = Part<FloorInfo>("FloorInfo");
+        Assert.Equal(3, Part<BuildingInfo>("BuildingManager").currentfloor);
+        Assert.Equal(6, info.screentype[2]);
+        Assert.Equal(7, info.screentype[3]);
+        var films = Part<FloorController>("FloorInfo");
+        Assert.Same(films.fdataMap[2], films.fdataMap[3]);
+        Assert.Equal(900.0, Part<Property>("PropertyManager").coin);
+
+        Player.Run("set FloorPop tempi 2");
+        Player.Run("FloorPop SetActive true");
+        Player.Run("FloorPop Destroyfloor");                           // floor 2 is not the top
+        Assert.True(Player.Find("Alert").activeSelf);
+        Player.Run("set FloorPop tempi 3");
+        Player.Run("FloorPop Destroyfloor");
+        Player.Wait(1);
+        Assert.Equal(1, Part<BuildingInfo>("BuildingManager").currentfloor);   // both halves go
+    }
+
+    [Fact]
+    public void CustomersPayWatchLitterAndBrooms()
+    {
+        OpenFloor2();
+        var info = Part<FloorInfo>("FloorInfo");
+        var property = Part<Property>("PropertyManager");
+        info.employee[2] = 3;                                          // two of them sweep
+        string states = "";
+        for (int s = 0; s < 200 && info.playmode[2] != 4; s++) { Player.Wait(1); states += Look("Floor(Clone)"); }
+        Assert.Contains("[입장중]", states);
+        Assert.Contains("[상영중]", states);
+        Assert.True(info.totalvisit[2] > 0);
+        Assert.True(property.dticketcoin > 0 && property.dpopcorncoin > 0);
+        Assert.True(property.dailycustomer > 0);
+        Assert.True(Part<HeartM>("HeartM").hpoint > 0);
+        Assert.True(Engine.LiveObjects().Any(g => g.activeInHierarchy && g.GetComponents<Myvoice>().Any()), "voices");
+
+        info.cleanlevel[2] = 35;                                       // as after a full house
+        Player.Wait(1.5f);
+        Assert.Equal(2, Player.Find("Broom").GetComponentsInChildren<Broommoving>().Count(b => b.gameObject.activeInHierarchy));
+        Assert.Equal(3, info.popcorn[2]);                              // 35 points less 2 a second swept
+        Player.Run("popcorn(Clone) Minus");                            // a tap clears one
+        Assert.Equal(2, info.popcorn[2]);
+    }
+
+    [Fact]
+    public void FloorSettingsShowFilmAndAdBonusPaysEachShow()
+    {
+        OpenFloor2();
+        Player.Run("set FloorPop tempi 2");
+        Player.Run("FloorPop SetActive true");
+        var film = Part<FloorController>("FloorInfo").fdataMap[2];
+        Assert.Contains(film.title, Look("FloorPop"));
+        Assert.True(Player.Find("FloorPop").transform.Find("Star" + MovieUnlock.Stars(film.power1)).gameObject.activeSelf);
+        Player.Run("FloorPop Usinggemadplus");
+        var property = Part<Property>("PropertyManager");
+        for (int s = 0; s < 120 && property.dadcoin == 0; s++) Player.Wait(1);
+        Assert.Equal(10, property.dadcoin);                            // floor 2: 2 * 5 a show
+    }
+}
