@@ -108,6 +108,12 @@ public static class Player
     {
         foreach (Component c in g.GetComponents<Component>())
         {
+            PropertyInfo p = c.GetType().GetProperty(field);
+            if (p != null && p.CanWrite)
+            {
+                p.SetValue(c, Convert.ChangeType(value, p.PropertyType, CultureInfo.InvariantCulture));
+                return;
+            }
             FieldInfo f = c.GetType().GetField(field);
             if (f == null) continue;
             object current = f.GetValue(c);
