@@ -256,7 +256,6 @@ public static class Scenes
         if (type.IsAbstract || type.IsInterface || !typeof(Component).IsAssignableFrom(type)) return null;
         if (type.Assembly == GameAssembly && tableObjects.Contains(g)) return null;
         Component c = Engine.AddUnwoken(g, type);
-        if (type.Assembly == GameAssembly) Console.Error.WriteLine("placeholder part " + type.Name + " on " + g.name);
         Wire(c, null);
         if (g.activeInHierarchy) Engine.Awaken(c);
         return c;

@@ -1,0 +1,93 @@
+using System.IO;
+using System.Linq;
+using System.Threading;
+using BackEnd;
+using LitJson;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using Xunit;
+
+/// <summary>Players' films: one gamer uploads, a second gamer on the same server browses and buys.</summary>
+public class PlayerFilmTests : FromStart
+{
+    JsonData Table(string name)
+    {
+        var db = JsonMapper.ToObject(File.ReadAllText(Path.Combine(data, "BackEndServer.json")));
+        return ((System.Collections.IDictionary)db["tables"]).Contains(name) ? db["tables"][name] : new JsonData();
+    }
+
+    void UploadSevenFilmsThenSwitchGamer()
+    {
+        StartTheater();
+        Player.Run("set NetworkM nickname Director");
+        for (int i = 1; i <= 6; i++) Player.Run($"NetworkM Usermovieplus 2 {30 + i} 40 3 120 Film{i} Made-by-a-player");
+        Player.Run("set NetworkM nickname");
+        Player.Run("NetworkM Usermovieplus 1 80 40 1 110 Film7 Anonymous");
+        Assert.Equal(7, Table("usermovie").Count);
+        Assert.Equal("익명의 감독", Table("usermovie")[6]["nickname"]["S"].ToString());
+
+        File.Delete(Path.Combine(data, "PlayerPrefs.json"));            // a second gamer
+        File.Delete(Path.Combine(data, "SaveData.es3"));
+        StartTheater();
+    }
+
+    [Fact]
+    public void RecentFilmsPageFiveWithMakersAndDetails()
+    {
+        UploadSevenFilmsThenSwitchGamer();
+        Player.Run("Usermoviepop SetActive true");
+        string page = Look("Usermoviepop");
+        Assert.Contains("Usermoviepop/title1: Film7", page);
+        Assert.Contains("Usermoviepop/power1: 익명의 감독", page);
+        Assert.Contains("Usermoviepop/title5: Film3", page);
+        Assert.Contains("Usermoviepop/power5: Director", page);
+        Player.Run("Usermoviepop Righttouch");
+        page = Look("Usermoviepop");
+        Assert.Contains("Usermoviepop/title2: Film1", page);
+        Assert.False(Player.Find("Usermoviepop").transform.Find("Slot3").gameObject.activeSelf);
+        Player.Run("Usermoviepop Movietext1");
+        Assert.Contains("SpinResult/title: Film2", Look("SpinResult"));
+    }
+
+    [Fact]
+    public void BuyingNeedsAdRemovalThenPopularRanksSales()
+    {
+        UploadSevenFilmsThenSwitchGamer();
+        var info = Part<FloorInfo>("FloorInfo");
+        Player.Run("Usermoviepop SetActive true");
+        Player.Run("Usermoviepop Choice1");
+        Assert.True(Player.Find("Selfad").activeSelf);
+        Assert.Equal(1, info.moviecount);
+
+        UnityPurchasing.paid = true;
+        GameServer.receiptsValid = true;
+        try { Player.Run("Purchaser BuyProductID 03_noad"); }
+        finally { UnityPurchasing.paid = false; GameServer.receiptsValid = false; }
+        foreach (int k in new[] { 1, 2, 3, 4, 5, 2, 2, 3 }) Player.Run("Usermoviepop Choice" + k);
+        Assert.Equal(9, info.moviecount);
+        var films = Part<FloorController>("FloorInfo");
+        Assert.Equal("Film7", films.predata[2].title);
+        Assert.Equal(1001, films.mymakingfilm[1].moviecode);
+        Assert.Same(films.predata[2], films.knownmovie[2]);
+        Assert.Contains("SpinResult/title: Film5", Look("SpinResult"));
+        for (int i = 0; i < 50 && Table("soldmovieindate").Count < 8; i++) { Thread.Sleep(100); Player.Wait(0.1f); }
+        Assert.Equal(8, Table("soldmovie").Count);
+
+        Player.Run("Usermoviepop Popular");
+        string ranks = Look("Usermoviepop");
+        Assert.Contains("Usermoviepop/title1: Film6", ranks);                  // sold three times
+        Assert.Contains("Usermoviepop/title2: Film5", ranks);                  // twice
+    }
+
+    [Fact]
+    public void RecordsArriveInTheirTables()
+    {
+        StartTheater();
+        Player.Run("NetworkM CloudUpdate saved");
+        Player.Run("NetworkM BackendAdd 7");
+        for (int i = 0; i < 50 && (Table("cloud").Count < 1 || Table("item").Count < 1); i++) { Thread.Sleep(100); Player.Wait(0.1f); }
+        Assert.Equal("saved", Table("cloud")[0]["c"]["S"].ToString());
+        Assert.Equal("7", Table("item")[Table("item").Count - 1]["change"]["N"].ToString());
+        Assert.Equal(Table("item")[Table("item").Count - 1]["inDate"]["S"].ToString(), Part<NetworkM>("NetworkM").dataid);
+    }
+}
