@@ -25,7 +25,7 @@ namespace UnityEngine
         public override int GetHashCode() => base.GetHashCode();
         public override string ToString() => name;
 
-        public static void Destroy(Object o, float t = 0f) => Engine.Destroy(o, t);
+        public static void Destroy(Object o) => Engine.Destroy(o);
         public static void DontDestroyOnLoad(Object o)
         {
             GameObject go = o as GameObject ?? (o as Component)?.gameObject;
@@ -51,10 +51,6 @@ namespace UnityEngine
         }
     }
 
-    [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string h) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float a, float b) { } }
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
 
     public class GameObject : Object
@@ -125,10 +121,6 @@ namespace UnityEngine
             Engine.Objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy && !g.isAsset);
         public static GameObject FindGameObjectWithTag(string tag) =>
             Engine.Objects.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy && !g.isAsset);
-        public static GameObject[] FindGameObjectsWithTag(string tag) =>
-            Engine.Objects.Where(g => g.tag == tag && g.activeInHierarchy && !g.isAsset).ToArray();
-
-        public void SendMessage(string method, object arg = null) => components.ForEach(c => Engine.Call(c, method, arg));
     }
 
     public class Component : Object
@@ -143,7 +135,6 @@ namespace UnityEngine
         public T[] GetComponents<T>() => owner.GetComponents<T>();
         public T GetComponentInChildren<T>(bool includeInactive = false) => owner.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>() => owner.GetComponentsInChildren<T>();
-        public void SendMessage(string method, object arg = null) => owner.SendMessage(method, arg);
     }
 
     public class Behaviour : Component
@@ -185,7 +176,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
     public sealed class WaitForFixedUpdate : YieldInstruction { }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
 
     public class MonoBehaviour : Behaviour
     {
@@ -209,9 +199,6 @@ namespace UnityEngine
         public void StopCoroutine(string methodName) =>
             coroutines.Where(c => Engine.NameOf(c.routine) == methodName).ToList().ForEach(c => c.done = true);
         public void StopAllCoroutines() => coroutines.ForEach(c => c.done = true);
-
-        public void Invoke(string methodName, float time) => StartCoroutine(Engine.Later(this, methodName, time));
-        public static void print(object message) => Debug.Log(message);
     }
 
     /// <summary>The engine's loop: frames, call order, scene loading and deferred destruction.</summary>
@@ -248,8 +235,6 @@ namespace UnityEngine
             foreach (MonoBehaviour b in Live().ToList())
                 foreach (Coroutine co in b.coroutines.ToList())
                     if (!co.done && !b.destroyed && b.owner.activeInHierarchy) Advance(co);
-            foreach (MonoBehaviour b in Live().ToList())
-                if (b.started && b.isActiveAndEnabled && !b.destroyed) Call(b, "LateUpdate");
             Live().ToList().ForEach(b => b.coroutines.RemoveAll(c => c.done));
             SceneManagement.SceneManager.FinishLoad();
             FlushDestroy();
@@ -286,12 +271,6 @@ namespace UnityEngine
                 return;
             }
             co.done = true;
-        }
-
-        internal static IEnumerator Later(MonoBehaviour b, string method, float time)
-        {
-            yield return new WaitForSeconds(time);
-            Call(b, method);
         }
 
         internal static string NameOf(IEnumerator routine)
@@ -353,13 +332,10 @@ namespace UnityEngine
             }
         }
 
-        internal static void Destroy(Object o, float t)
+        internal static void Destroy(Object o)
         {
-            if (!o) return;
-            if (t > 0f) { new GameObject("delay").AddComponent<MonoBehaviour>().StartCoroutine(DestroyLater(o, t)); return; }
-            toDestroy.Add(o);
+            if (o) toDestroy.Add(o);
         }
-        static IEnumerator DestroyLater(Object o, float t) { yield return new WaitForSeconds(t); toDestroy.Add(o); }
 
         internal static void FlushDestroy()
         {
@@ -378,7 +354,7 @@ namespace UnityEngine
                     foreach (Component c in x.components)
                     {
                         if (was && c is MonoBehaviour b && b.awoken && b.enabled && x.activeInHierarchy) Call(b, "OnDisable");
-                        if (c is MonoBehaviour m) { m.StopAllCoroutines(); if (m.awoken) Call(m, "OnDestroy"); }
+                        if (c is MonoBehaviour m) m.StopAllCoroutines();
                         c.destroyed = true;
                     }
                     x.destroyed = true;
@@ -388,7 +364,7 @@ namespace UnityEngine
             }
             else if (o is Component c)
             {
-                if (c is MonoBehaviour m) { m.StopAllCoroutines(); if (m.awoken) Call(m, "OnDestroy"); }
+                if (c is MonoBehaviour m) m.StopAllCoroutines();
                 c.destroyed = true;
                 c.gameObject.components.Remove(c);
             }
@@ -410,7 +386,7 @@ namespace UnityEngine
             foreach (GameObject g in Objects.Where(g => g.transform.parent == null && !g.kept).ToList()) DestroyNow(g);
         }
 
-        /// <summary>Copies an object tree; serialized fields that point into the tree point at the copies.</summary>
+        /// <summary>Copies an object tree; public fields that point into the tree point at the copies.</summary>
         internal static T Clone<T>(T original, Transform parent) where T : Object
         {
             GameObject source = original as GameObject ?? (original as Component).gameObject;
@@ -455,7 +431,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null && t.Namespace == null) continue;
+                    if (!f.IsPublic && t.Namespace == null) continue;
                     f.SetValue(to, Remap(f.GetValue(from), map));
                 }
             }

@@ -14,16 +14,12 @@ namespace UnityEngine
     {
         public static float timeScale = 1f;
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
-        public static float realtimeSinceStartup { get; private set; }
-        internal static void Reset() { time = 0; realtimeSinceStartup = 0; timeScale = 1f; }
+        internal static void Reset() { time = 0; timeScale = 1f; }
         internal static void Advance(float dt)
         {
-            unscaledDeltaTime = dt;
             deltaTime = dt * timeScale;
             time += deltaTime;
-            realtimeSinceStartup += dt;
         }
     }
 
@@ -40,7 +36,6 @@ namespace UnityEngine
         public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static int targetFrameRate = -1;
         public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
-        public static void Quit() => Debug.Log("Application.Quit");
     }
 
     public static class SystemInfo
@@ -91,12 +86,8 @@ namespace UnityEngine
         }
 
         public static string GetString(string key, string def = "") => Values().TryGetValue(key, out string v) ? v : def;
-        public static int GetInt(string key, int def = 0) => Values().TryGetValue(key, out string v) ? int.Parse(v) : def;
-        public static bool HasKey(string key) => Values().ContainsKey(key);
         public static void SetString(string key, string value) { Values()[key] = value; Save(); }
-        public static void SetInt(string key, int value) => SetString(key, value.ToString());
-        public static void DeleteAll() { Values().Clear(); Save(); }
-        public static void Save()
+        static void Save()
         {
             Directory.CreateDirectory(Application.persistentDataPath);
             File.WriteAllText(FilePath, JsonMapper.ToJson(Values()));
@@ -135,15 +126,12 @@ namespace UnityEngine
                     return new TextAsset(File.ReadAllText(basePath + ext)) { name = name };
             return null;
         }
-        public static Object Load(string name) => Load(name, typeof(Object));
-        public static T Load<T>(string name) where T : Object => (T)Load(name, typeof(T));
     }
 
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
         public float progress => isDone ? 1f : 0f;
-        public bool allowSceneActivation = true;
     }
 
     public static class Physics
