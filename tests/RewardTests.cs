@@ -13,11 +13,15 @@ public class RewardTests : FromStart
         PickScreen(2);
         Player.Run("MovieChoice Choice1");
         var info = Part<FloorInfo>("FloorInfo");
-        info.remainschedule[2] = 1;                                 // one show today
+        var queue = Part<Totalcus>("CusManager");
+        info.maxinpeople[2] = 1;                                       // one seat: the rest queue
+        for (int s = 0; s < 300 && !(info.playmode[2] == 3 && queue.waitingplace.Contains(14)); s++) Player.Wait(1);
+        info.remainschedule[2] = info.schedule[2];                     // this is the day's last show
         var property = Part<Property>("PropertyManager");
         for (int s = 0; s < 600 && info.playmode[2] != 5; s++) Player.Wait(1);
         Assert.Equal(5, info.playmode[2]);
-        double before = property.coin, ticket = property.dticketcoin;
+        double before = property.coin, ticket = property.dticketcoin, refund = property.drefundcoin;
+        Assert.True(refund > 0);                                       // the queue left when the last show began
         int staff = Part<Info>("Boxoffice").employee + Part<Info>("Concession").employee + info.employee[2];
         Player.Wait(3.5f);
 
@@ -25,6 +29,7 @@ public class RewardTests : FromStart
         string shown = Look("DailyresultPOP");
         Assert.Contains("DailyresultPOP/payment: - " + string.Format("{0:F1}", staff * 3) + "만", shown);
         Assert.Contains("DailyresultPOP/dticketcoin: " + string.Format("{0:F1}", ticket) + "만", shown);
+        Assert.Contains("DailyresultPOP/drefundcoin: - " + string.Format("{0:F1}", refund) + "만", shown);
         Assert.Equal(before - staff * 3, property.coin, 3);
         Assert.Equal(0, property.dticketcoin);
         Assert.Equal(1, Part<Timer>("Timer").day);
