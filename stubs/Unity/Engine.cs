@@ -220,12 +220,10 @@ namespace UnityEngine
         }
         /// <summary>Awake and OnEnable of a component added with AddUnwoken (a scene being built does this itself).</summary>
         public static void Awaken(Component c) { if (!Loading && c.gameObject.activeInHierarchy) Wake(c); }
-        public static int FrameCount;
 
         /// <summary>Runs one frame of dt seconds of real time: Start, Update, coroutines, LateUpdate, destruction.</summary>
         public static void Step(float dt)
         {
-            FrameCount++;
             Time.Advance(dt);
             Input.BeginFrame();
             foreach (MonoBehaviour b in Live().ToList())
@@ -295,8 +293,7 @@ namespace UnityEngine
             if (m == null) return;
             try
             {
-                object r = m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { arg });
-                if (r is IEnumerator e && c is MonoBehaviour mb && name == "Start") mb.StartCoroutine(e);
+                m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { arg });
             }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
         }
