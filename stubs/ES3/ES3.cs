@@ -29,12 +29,18 @@ public abstract class ES3Type
 }
 
 /// <summary>A type written as one plain JSON value.</summary>
-public class ES3ValueType<V> : ES3Type
+public class ES3ValueType<V> : ES3JsonType
 {
     public static ES3Type Instance = new ES3ValueType<V>();
     protected ES3ValueType() : base(typeof(V)) { }
+}
+
+/// <summary>A value written as its JSON form (through ES3Json), read back as its type.</summary>
+public class ES3JsonType : ES3Type
+{
+    internal ES3JsonType(Type type) : base(type) { }
     public override void Write(object obj, ES3Writer writer) => writer.data = ES3Json.To(obj);
-    public override object Read<T>(ES3Reader reader) => ES3Json.From(reader.data, typeof(V));
+    public override object Read<T>(ES3Reader reader) => ES3Json.From(reader.data, type);
 }
 public class ES3Type_bool : ES3ValueType<bool> { }
 public class ES3Type_int : ES3ValueType<int> { }
@@ -210,7 +216,7 @@ public class ES3AutoSaveMgr
             if (Types().TryGetValue(c.GetType(), out ES3Type es3)) es3.Write(c, w);
             else
                 foreach (FieldInfo f in Saved(c.GetType()))
-                    w.WriteProperty(f.Name, f.GetValue(c), new ES3PlainType(f.FieldType));
+                    w.WriteProperty(f.Name, f.GetValue(c), new ES3JsonType(f.FieldType));
             file[key] = w.data ?? NewObject();
         }
         WriteFile(FilePath, file);
@@ -229,7 +235,7 @@ public class ES3AutoSaveMgr
                 foreach (string p in reader.Properties)
                 {
                     FieldInfo f = Saved(c.GetType()).FirstOrDefault(x => x.Name == p);
-                    if (f != null) f.SetValue(c, reader.Read<object>(new ES3PlainType(f.FieldType)));
+                    if (f != null) f.SetValue(c, reader.Read<object>(new ES3JsonType(f.FieldType)));
                 }
         }
     }
@@ -252,13 +258,6 @@ public class ES3AutoSaveMgr
         var w = new JsonWriter();
         data.ToJson(w);
         File.WriteAllText(path, w.ToString());
-    }
-
-    class ES3PlainType : ES3Type
-    {
-        public ES3PlainType(Type t) : base(t) { }
-        public override void Write(object obj, ES3Writer writer) => writer.data = ES3Json.To(obj);
-        public override object Read<T>(ES3Reader reader) => ES3Json.From(reader.data, type);
     }
 }
 
