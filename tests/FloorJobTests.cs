@@ -5,13 +5,6 @@ using Xunit;
 /// <summary>Floors, screen types, screenings, customers, litter and floor settings.</summary>
 public class FloorJobTests : FromStart
 {
-    void OpenFloor2()
-    {
-        BuildFloor2();
-        PickScreen(2);
-        Player.Run("MovieChoice Choice1");
-    }
-
     [Fact]
     public void EnergyFinishesBuildTooFewCoinsAlerts()
     {

@@ -32,3 +32,30 @@ public class SaveTests : FromStart
         Assert.Contains("UIManager/Day: 월", screen);
     }
 }
+
+public class ReturningStartTests : FromStart
+{
+    [Fact]
+    public void ReturningStartAfterCustomersCameServesOn()
+    {
+        OpenFloor2();
+        Player.Wait(60);
+        Assert.True(Part<Info>("Boxoffice").totaldone > 0);
+        Player.Run("set Timer hour 15");
+        Player.Run("set Timer second 59.8");
+        Player.Wait(1);
+        var saved = LitJson.JsonMapper.ToObject(File.ReadAllText(Path.Combine(data, "SaveData.es3")));
+        Assert.DoesNotContain(saved.Keys, k => k.StartsWith("UIManager") || k.StartsWith("Set/"));
+
+        Start();
+        Player.Wait(15);
+        var box = Part<Info>("Boxoffice");
+        var floors = Part<FloorInfo>("FloorInfo");
+        int served = box.totaldone, seated = floors.totalvisit[2];
+        log.GetStringBuilder().Clear();
+        Player.Wait(40);
+        Assert.DoesNotContain("Exception", log.ToString());
+        Assert.True(box.totaldone > served);
+        Assert.True(floors.totalvisit[2] > seated);
+    }
+}

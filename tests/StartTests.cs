@@ -41,6 +41,13 @@ public abstract class FromStart
         Assert.Equal(2, Part<BuildingInfo>("BuildingManager").currentfloor);
     }
 
+    protected void OpenFloor2()
+    {
+        BuildFloor2();
+        PickScreen(2);
+        Player.Run("MovieChoice Choice1");
+    }
+
     protected static void PickScreen(int floor)
     {
         Player.Run("Choice OpenPicking " + floor);

@@ -199,7 +199,7 @@ public class ES3AutoSaveMgr
     }
 
     static IEnumerable<(string key, Component c)> Marked(IEnumerable<GameObject> objects) =>
-        objects.Where(g => g && g.GetComponent<ES3AutoSave>() != null)
+        objects.Where(g => g && g.GetComponents<ES3AutoSave>().Length > 0)
                .SelectMany(g => g.GetComponents<MonoBehaviour>().Where(c => !(c is ES3AutoSave) && c.GetType().Assembly != typeof(ES3AutoSave).Assembly)
                .Select(c => (g.name + "/" + c.GetType().Name, (Component)c)));
 
@@ -261,11 +261,12 @@ public class ES3AutoSaveMgr
     }
 }
 
-/// <summary>Values to JSON and back: numbers, strings, enums, arrays, lists, dictionaries and plain classes by their public fields.</summary>
+/// <summary>Values to JSON and back: numbers, strings, enums, Unity's value types, arrays, lists, dictionaries and plain
+/// classes by their public fields; a Unity object inside a plain class by reference (its path in the scene or prefab).</summary>
 static class ES3Json
 {
     internal static bool Saves(Type t) =>
-        t.IsPrimitive || t == typeof(string) || t.IsEnum || t == typeof(decimal) ||
+        t.IsPrimitive || t == typeof(string) || t.IsEnum || t == typeof(decimal) || (t.IsValueType && t.Namespace == "UnityEngine") ||
         (t.IsArray && Saves(t.GetElementType())) ||
         (t.IsGenericType && (t.GetGenericTypeDefinition() == typeof(List<>) || t.GetGenericTypeDefinition() == typeof(Dictionary<,>)) &&
          t.GetGenericArguments().All(Saves)) ||
@@ -284,6 +285,7 @@ static class ES3Json
             case float f: return new JsonData((double)f);
             case double d: return new JsonData(d);
             case Enum e: return new JsonData(Convert.ToInt32(e));
+            case UnityEngine.Object u: return new JsonData(Reference(u));
             case IDictionary dict:
                 var o = ES3AutoSaveMgr.NewObject();
                 foreach (DictionaryEntry e in dict) o[Convert.ToString(e.Key, System.Globalization.CultureInfo.InvariantCulture)] = To(e.Value);
@@ -296,8 +298,7 @@ static class ES3Json
             default:
                 if (v.GetType().IsPrimitive) return new JsonData(Convert.ToDouble(v));
                 var obj = ES3AutoSaveMgr.NewObject();
-                foreach (FieldInfo f in v.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public).Where(f => Saves(f.FieldType)))
-                    obj[f.Name] = To(f.GetValue(v));
+                foreach (FieldInfo f in Members(v.GetType())) obj[f.Name] = To(f.GetValue(v));
                 return obj;
         }
     }
@@ -308,6 +309,8 @@ static class ES3Json
         if (t == typeof(string)) return d.IsString ? (string)d : d.ToString();
         if (t == typeof(bool)) return (bool)d;
         if (t.IsEnum) return Enum.ToObject(t, (long)Number(d));
+        if (typeof(UnityEngine.Object).IsAssignableFrom(t))
+            return Engine.Objects.Where(g => Reference(g) == (string)d).Select(g => t == typeof(GameObject) ? g : (object)g.GetComponent(t)).FirstOrDefault();
         if (t.IsPrimitive) return Convert.ChangeType(Number(d), t);
         if (t.IsArray)
         {
@@ -329,9 +332,22 @@ static class ES3Json
             return dict;
         }
         object o = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(t);
-        foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public).Where(f => Saves(f.FieldType)))
+        foreach (FieldInfo f in Members(t))
             if (((IDictionary)d).Contains(f.Name)) f.SetValue(o, From(d[f.Name], f.FieldType));
         return o;
+    }
+
+    /// <summary>The fields a plain class or value type keeps: saved values and references to Unity objects.</summary>
+    static IEnumerable<FieldInfo> Members(Type t) =>
+        t.GetFields(BindingFlags.Instance | BindingFlags.Public).Where(f => Saves(f.FieldType) || typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType));
+
+    /// <summary>A Unity object's reference: its path from its root, marked when the root is a prefab.</summary>
+    static string Reference(UnityEngine.Object o)
+    {
+        Transform t = (o as GameObject)?.transform ?? ((Component)o).transform;
+        string path = t.gameObject.name;
+        for (; t.parent != null; t = t.parent) path = t.parent.gameObject.name + "/" + path;
+        return (t.gameObject.isAsset ? "prefab:" : "") + path;
     }
 
     static double Number(JsonData d) => d.IsInt ? (int)d : d.IsLong ? (long)d : d.IsDouble ? (double)d : double.Parse(d.ToString(), System.Globalization.CultureInfo.InvariantCulture);
