@@ -39,6 +39,9 @@ public static class Scenes
         E("LoginManager", "LoginManager"),
     };
 
+    /// <summary>Placeholders that the scene holds hidden until the code shows them ("Owner.field" for one owner only).</summary>
+    static readonly HashSet<string> Hidden = new HashSet<string> { "Notstable", "loginbtn", "signbtn", "Adpop10.AD", "Adpop10.coinAD" };
+
     static readonly Entry[] Theater =
     {
         E("PropertyManager", "Property", "Property", saved: true, values: new[] { ("Property.coin", (object)100.0), ("Property.gem", 10), ("Property.energy", 10) }),
@@ -58,12 +61,12 @@ public static class Scenes
           .Concat(Enumerable.Range(1, 8).Select(i => ("ItemFun.itemtime" + i, (object)300))).ToArray()),
         E("HeartM", "HeartM", saved: true, values: new[] { ("HeartM.firstcheck", (object)true) }),
         E("NetworkM", "NetworkM", saved: true, values: new[] { ("NetworkM.firstcheck", (object)true) }),
-        E("CusManager", "Totalcus ObjectPooler2", "CusM CustomerManager Totalcus", tag: "CusManager", saved: true, values: new[] { ("Totalcus.newgame", (object)true), ("Totalcus.walkingspeed", 2f) }),
+        E("CusManager", "Totalcus ObjectPooler2", "CusM CustomerManager Totalcus", tag: "CusManager", saved: true, values: new[] { ("Totalcus.newgame", (object)true), ("Totalcus.walkingspeed", 1f) }),
         E("Purchaser", "Purchaser", saved: true),
         E("AdM", "ADmanager"),
         E("TutorialM", "Tutorial", saved: true),
         E("Inviting", "Inviting", saved: true, values: new[] { ("Inviting.open", (object)true) }),
-        E("Shutter", "Shutter", tag: "Nextfloor"),
+        E("Shutter", "Shutter", tag: "Nextfloor"), E("FloorParent", aliases: "Shutter.Parent"),
         E("MusicManager", "MusicM", "MusicM", saved: true),
         E("PopPanel"),
         E("FloorLevelupPop", "Levelupfloor", "Levelupwindow", parent: "PopPanel", inactive: true),
@@ -84,12 +87,10 @@ public static class Scenes
         E("Background", "Background"), E("ApplicationSet", "ApplicationSet"), E("SliderUI", "SliderUI"),
         E("Ticketslider", "Slider", parent: "SliderUI", values: new[] { ("Slider.minValue", (object)50f), ("Slider.maxValue", 200f) }),
         E("Conslider", "Slider", parent: "SliderUI", values: new[] { ("Slider.minValue", (object)50f), ("Slider.maxValue", 200f) }),
-        E("Adpop10", "Adpop10", inactive: true), E("Boxpop", "Boxpop", inactive: true), E("Conpop", "Conpop", inactive: true),
+        E("Adpop10", "Adpop10"), E("Boxpop", "Boxpop", inactive: true), E("Conpop", "Conpop", inactive: true),
         E("Couponpop", "Couponpop", inactive: true), E("DailyPop", "DailyPop", inactive: true), E("MyItemPop", "MyItemPop", inactive: true),
         E("Mymoviepop", "Mymoviepop", inactive: true), E("PickMoviePop", "PickMoviePop", inactive: true), E("ReMovie", "ReMovie", inactive: true),
         E("SettingPop", "SettingPop", inactive: true), E("WorldMapM", "WorldMapM", inactive: true),
-        E("Genre01", "Genre01"), E("Genre02", "Genre02"), E("Genre03", "Genre03"), E("Genre04", "Genre04"),
-        E("Genre05", "Genre05"), E("Genre06", "Genre06"), E("Genre07", "Genre07"), E("Genre08", "Genre08"),
         E("HeartMoving", "HeartMoving"), E("Upup", "Upup"), E("Close1", "Close1"), E("Close3", "Close3"), E("Whirl", "Whirl"),
         E("Rotatearound", "Rotatearound"), E("Rotationeffect", "Rotationeffect"),
         E("CanvasPosition", "CanvasPosition"), E("CanvasSizeCheck", "CanvasSizeCheck"), E("CanvasSizeCheck2", "CanvasSizeCheck2"),
@@ -104,7 +105,8 @@ public static class Scenes
     /// <summary>Prefabs: the root's components ("Child/Type": on an inactive child, "Child:Type": on an active one); their inner fields are wired inside the prefab first.</summary>
     static readonly Dictionary<string, string> Prefabs = new Dictionary<string, string>
     {
-        { "Floor", "FloorCheck Floorleftgraph ObjectPooler State:FloorState W/FloorState02" },
+        { "Floor", "FloorCheck Floorleftgraph ObjectPooler State:FloorState W/FloorState02 SeatMoving/SeatMoving " +
+                   string.Join(" ", Enumerable.Range(1, 8).Select(i => $"Genre{i}/Genre0{i} Genre{i}max/Genre0{i}")) },
         { "Customer", "Newplayer" },
         { "popcorn", "Randomme" }, { "coke", "Randomme" }, { "broomprefab", "Broommoving" },
         { "voice", "Myvoice" },
@@ -191,9 +193,10 @@ public static class Scenes
                 }
                 f.SetValue(c, list);
             }
+            else if (ft == typeof(string) && value == null) f.SetValue(c, "");   // Unity's serializer gives ""
         }
         if (c is ObjectPooler pooler)
-            pooler.pools = new[] { "popcorn", "coke", "broom" }.Select(t => new ObjectPooler.Pool { tag = t, size = 10, Prefab = Prefab(t == "broom" ? "broomprefab" : t) }).ToList();
+            pooler.pools = new[] { "popcorn", "coke", "broom" }.Select(t => new ObjectPooler.Pool { tag = t, size = t == "broom" ? 10 : 15, Prefab = Prefab(t == "broom" ? "broomprefab" : t) }).ToList();
         if (c is ObjectPooler2 pooler2)
             pooler2.pools = new List<ObjectPooler2.Pool> { new ObjectPooler2.Pool { tag = "voice", size = 30, Prefab = Prefab("voice") } };
     }
@@ -222,6 +225,7 @@ public static class Scenes
         }
         var placeholder = new GameObject(field) { isPlaceholder = true };
         placeholder.transform.SetParent(self.transform, false);
+        if (Hidden.Contains(owner.Name + "." + field) || Hidden.Contains(field)) placeholder.SetActive(false);
         return As(placeholder, type);
     }
 

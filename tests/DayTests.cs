@@ -140,9 +140,12 @@ public class DayTests : FromStart
         Directory.CreateDirectory(data);
         File.WriteAllText(Path.Combine(data, "PlayerPrefs.json"), "{\"ID\":\"GONE\",\"password\":\"x\"}");
         Start();
-        Player.Wait(10);
+        Player.Wait(3);
+        Assert.False(Player.Find("loginbtn").activeSelf || Player.Find("signbtn").activeSelf || Player.Find("Notstable").activeSelf);
+        Player.Wait(7);
         Assert.True(Player.Find("loginbtn").activeSelf);
         Assert.True(Player.Find("signbtn").activeSelf);
+        Assert.True(Player.Find("Notstable").activeSelf);
         Assert.DoesNotContain("UIManager/Coin", Look());
         Player.Run("LoginManager Autosignup");
         Player.Run("LoginManager ACustomLogin");

@@ -67,7 +67,16 @@ public class FloorJobTests : FromStart
         var property = Part<Property>("PropertyManager");
         info.employee[2] = 3;                                          // two of them sweep
         string states = "";
-        for (int s = 0; s < 200 && info.playmode[2] != 4; s++) { Player.Wait(1); states += Look("Floor(Clone)"); }
+        bool genreShown = false;
+        Transform genre = Player.Find("Floor(Clone)").transform.Find("Genre" + Part<FloorController>("FloorInfo").fdataMap[2].genre);
+        for (int s = 0; s < 200 && info.playmode[2] != 4; s++)
+        {
+            Player.Wait(1);
+            states += Look("Floor(Clone)");
+            genreShown |= info.playmode[2] == 3 && genre.gameObject.activeSelf && genre.GetComponents<MonoBehaviour>().Length == 1;
+        }
+        Assert.True(genreShown, "genre show");
+        Assert.False(genre.gameObject.activeSelf);
         Assert.Contains("[입장중]", states);
         Assert.Contains("[상영중]", states);
         Assert.True(info.totalvisit[2] > 0);
@@ -82,6 +91,12 @@ public class FloorJobTests : FromStart
         Assert.Equal(3, info.popcorn[2]);                              // 35 points less 2 a second swept
         Player.Run("popcorn(Clone) Minus");                            // a tap clears one
         Assert.Equal(2, info.popcorn[2]);
+        info.employee[2] = 1;
+        info.cleanlevel[2] = 150;                                      // the most litter: 15 pairs
+        Player.Wait(1);
+        Player.Run("popcorn(Clone) Minus");                            // walks all 15 slots
+        Assert.Equal(14, info.popcorn[2]);
+        Assert.DoesNotContain("Exception", log.ToString());
     }
 
     [Fact]

@@ -19,12 +19,11 @@ public class PlayerFilmTests : FromStart
     void UploadSevenFilmsThenSwitchGamer()
     {
         StartTheater();
+        Player.Run("NetworkM Usermovieplus 1 80 40 1 110 Film1 Anonymous");  // a new player has no nickname
         Player.Run("set NetworkM nickname Director");
-        for (int i = 1; i <= 6; i++) Player.Run($"NetworkM Usermovieplus 2 {30 + i} 40 3 120 Film{i} Made-by-a-player");
-        Player.Run("set NetworkM nickname");
-        Player.Run("NetworkM Usermovieplus 1 80 40 1 110 Film7 Anonymous");
+        for (int i = 2; i <= 7; i++) Player.Run($"NetworkM Usermovieplus 2 {30 + i} 40 3 120 Film{i} Made-by-a-player");
         Assert.Equal(7, Table("usermovie").Count);
-        Assert.Equal("익명의 감독", Table("usermovie")[6]["nickname"]["S"].ToString());
+        Assert.Equal("익명의 감독", Table("usermovie")[0]["nickname"]["S"].ToString());
 
         File.Delete(Path.Combine(data, "PlayerPrefs.json"));            // a second gamer
         File.Delete(Path.Combine(data, "SaveData.es3"));
@@ -38,12 +37,13 @@ public class PlayerFilmTests : FromStart
         Player.Run("Usermoviepop SetActive true");
         string page = Look("Usermoviepop");
         Assert.Contains("Usermoviepop/title1: Film7", page);
-        Assert.Contains("Usermoviepop/power1: 익명의 감독", page);
+        Assert.Contains("Usermoviepop/power1: Director", page);
         Assert.Contains("Usermoviepop/title5: Film3", page);
         Assert.Contains("Usermoviepop/power5: Director", page);
         Player.Run("Usermoviepop Righttouch");
         page = Look("Usermoviepop");
         Assert.Contains("Usermoviepop/title2: Film1", page);
+        Assert.Contains("Usermoviepop/power2: 익명의 감독", page);
         Assert.False(Player.Find("Usermoviepop").transform.Find("Slot3").gameObject.activeSelf);
         Player.Run("Usermoviepop Movietext1");
         Assert.Contains("SpinResult/title: Film2", Look("SpinResult"));

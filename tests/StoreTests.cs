@@ -9,7 +9,12 @@ public class StoreTests : FromStart
     public void AdOfferWithNoAdShowsSelfAdAndGrantsNothing()
     {
         StartTheater();
-        Player.Run("Adpop10 SetActive true");
+        var offer = Part<Adpop10>("Adpop10");
+        Assert.False(offer.AD.activeSelf);
+        Player.Run("set LevelM theatherlevel 2");                      // gems under 11 at rank 2: a gem offer
+        Player.Wait(10);
+        Assert.True(offer.AD.activeSelf);
+        Assert.Contains("gem: X  " + offer.gemi, Look("Adpop10"));
         Player.Run("Adpop10 Adshow");
         Assert.True(Player.Find("Selfad").activeSelf);
         Assert.True(Player.Find("Adalert").activeSelf);

@@ -5,7 +5,7 @@ using System.Collections;
 public class CFX_AutoDestructShuriken : MonoBehaviour {
     public bool OnlyDeactivate;
 
-    void OnEnable() { }
+    void OnEnable() { StartCoroutine("CheckIfAlive"); }
 
     /// <summary>
     /// Polls every half second; IsAlive(true) counts child systems, so the object goes only when
