@@ -58,4 +58,32 @@ public class FloorTests : FromStart
         Player.Wait(61);
         Assert.Equal(100, films.fdataMap[2].moviecode);
     }
+
+    [Fact]
+    public void TwoFloorScreenSeatsAndChangesFilmOnBothHalves()
+    {
+        BuildFloor2();
+        Player.Run("FloorInfo PreMovieSet 5 1");
+        Player.Run("set LevelM theatherlevel 4");
+        Player.Run("set PropertyManager coin 1000");
+        Player.Run("Choice OpenPicking 2");
+        Player.Run("Choice Calagain");
+        Player.Run("Choice Button6");
+        Player.Run("MovieChoice Choice2");                     // film 5 on floors 2 and 3
+        var info = Part<FloorInfo>("FloorInfo");
+        Assert.Equal(info.maxinpeople[2], info.maxinpeople[3]);
+        for (int s = 0; s < 200 && info.inpeople[2] + info.inpeople[3] == 0; s++) Player.Wait(1);
+        Assert.True(info.inpeople[2] + info.inpeople[3] > 0);
+
+        Player.Run("set FloorPop tempi 3");                    // the settings icon is on the upper half
+        Player.Run("FloorPop SetActive true");
+        Player.Run("FloorPop CallScreenChoice");
+        Player.Run("MovieChoice Choice1");
+        Player.Run("set Timer hour 15");
+        Player.Wait(61);
+        var films = Part<FloorController>("FloorInfo");
+        Assert.Equal(100, films.fdataMap[2].moviecode);
+        Assert.Equal(100, films.fdataMap[3].moviecode);
+        Assert.Equal(info.remainschedule[2], info.remainschedule[3]);
+    }
 }

@@ -94,9 +94,14 @@ public class MovieChoiceUI : MonoBehaviour
         }
         if (changemovie)
         {
-            floorcontroller.tomorrowmovie[t] = floorcontroller.predata[key];
-            floorinfo.changemovie[t] = 1;
-            floorinfo.changepppcheck[t] = floorinfo.ppp[t];
+            // The two-floor screen (6 below, 7 above) changes film on both halves.
+            int other = floorinfo.screentype[t] == 7 ? t - 1 : floorinfo.screentype[t] == 6 ? t + 1 : t;
+            foreach (int f in new[] { t, other })
+            {
+                floorcontroller.tomorrowmovie[f] = floorcontroller.predata[key];
+                floorinfo.changemovie[f] = 1;
+                floorinfo.changepppcheck[f] = floorinfo.ppp[f];
+            }
             changemovie = false;
             gameObject.SetActive(false);
             return;
@@ -117,6 +122,7 @@ public class MovieChoiceUI : MonoBehaviour
             BuildingManager.GetComponent<BuildingInfo>().notyetfloor--;
             t++;
             floorinfo.screentype[t] = 7;
+            floorinfo.maxinpeople[t] = floorinfo.maxinpeople[t - 1];
             floorinfo.opencheck[t] = true;
             floorinfo.ppp[t]++;
         }

@@ -1057,14 +1057,14 @@ public class Totalcus : MonoBehaviour
         {
             Whobuyticket(win, cusnum, mode);
 
-            mm[win] = true;
-            mmnum[win] = 6;
+            mm[cusnum] = true;
+            mmnum[cusnum] = 6;
         }
 
         else //C give out
         {
-            mm[win] = true;
-            mmnum[win] = 7;
+            mm[cusnum] = true;
+            mmnum[cusnum] = 7;
             Beforegohome(cusnum, mode);
         }
     }
