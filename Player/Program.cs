@@ -91,11 +91,19 @@ public static class Player
 
     static void Call(GameObject g, string method, string[] args, TextWriter output)
     {
-        // A button may also open or close an object itself (SetActive).
-        foreach (object c in new object[] { g }.Concat(g.GetComponents<Component>()))
+        // A button may also open or close an object itself (SetActive); "Component.Method" names the component.
+        string[] named = method.Split('.');
+        method = named.Last();
+        foreach (object c in new object[] { g }.Concat(g.GetComponents<Component>()).Where(c => named.Length == 1 || c.GetType().Name == named[0]))
         {
             MethodInfo m = c.GetType().GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
             if (m == null) continue;
+            string press = string.Join(" ", new[] { c.GetType().Name + "." + method }.Concat(args));
+            if (Scenes.Buttons.TryGetValue(press, out string button) && c.GetType().GetField(button)?.GetValue(c) is Button b && !b.interactable)
+            {
+                output.WriteLine(button + " is locked");
+                return;
+            }
             object[] values = m.GetParameters().Select((p, i) => Convert.ChangeType(args[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
             object result = m.Invoke(c, values);
             if (m.ReturnType != typeof(void)) output.WriteLine(result);

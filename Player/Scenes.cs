@@ -102,6 +102,15 @@ public static class Scenes
 
     static readonly Entry[] Map = { E("WorldMapM", "WorldMapM") };
 
+    /// <summary>The buttons that the code locks (interactable = false), by the press each makes: "Owner.Method [args]" to its Button field.</summary>
+    public static readonly Dictionary<string, string> Buttons = new[] { "MyItemPop", "Mymoviepop", "Usermoviepop", "ReMovie", "MovieChoiceUI" }
+        .SelectMany(o => new[] { (o + ".Lefttouch", "leftbtn"), (o + ".Righttouch", "rightbtn") })
+        .Concat(Enumerable.Range(1, 8).Select(k => ($"DailyPop.Day{k}", $"b{k}")))
+        .Concat(Enumerable.Range(1, 6).SelectMany(k => new[] { ($"MyItemPop.AllChoice {k}", $"Slot{k}btn"), ($"Mymoviepop.Movietext{k}", $"Slot{k}btn"), ($"Usermoviepop.Choice{k}", $"Slot{k}btn") }))
+        .Concat(new[] { ("Floorsetting.Adbutton", "b1"), ("Floorsetting.Usinggemadplus", "b2"), ("SettingPop.SaveCafeData", "Saveobject"),
+                        ("SettingPop.LoadCafeData", "Loadobject"), ("Shutter.Usingenergy", "button") })
+        .ToDictionary(b => b.Item1, b => b.Item2);
+
     /// <summary>Prefabs: the root's components ("Child/Type": on an inactive child, "Child:Type": on an active one); their inner fields are wired inside the prefab first.</summary>
     static readonly Dictionary<string, string> Prefabs = new Dictionary<string, string>
     {

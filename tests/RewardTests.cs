@@ -44,7 +44,12 @@ public class RewardTests : FromStart
         Assert.False(Part<DailyPop>("DailyPop").b2.interactable);
         Player.Run("DailyPop Day1");
         Assert.Contains("DailyPop/co1: 완료", Look("DailyPop"));
-        Assert.Equal(10, Part<ItemFun>("ItemM").itemlist.Values.Last().howmany);
+        var items = Part<ItemFun>("ItemM");
+        int count = items.itemlistnum;
+        Assert.Equal("b1 is locked\n", Player.Run("DailyPop Day1").Replace("\r", ""));   // paid once
+        Player.Run("DailyPop Day3");                                   // day 3 is not reached
+        Assert.Equal(count, items.itemlistnum);
+        Assert.Equal(10, items.itemlist.Values.Last().howmany);
         Player.Run("DailyPop SetActive false");
         try
         {

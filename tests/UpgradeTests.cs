@@ -46,8 +46,10 @@ public class UpgradeTests : FromStart
         Assert.False(Player.Find("Levelwall").activeSelf);
 
         Player.Run("Set mode4");
-        Player.Wait(30);                                               // a few tickets sold
+        Player.Run("Set Consetting.mode4");
+        Player.Wait(30);                                               // a few tickets and snacks sold
         Assert.Equal(0.5f, Part<Info>("Boxoffice").modenum);
+        Assert.Equal(0.8f, Part<Info>("Concession").modenum);
         Player.Run("Set Onskillgem4");                                 // Boxsetting first on Set
         Assert.Equal(5, Part<Property>("PropertyManager").gem);
         Assert.Equal("4", Part<ItemFun>("ItemM").itemlist.Values.Last().codenum);
