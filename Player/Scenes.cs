@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -39,8 +40,27 @@ public static class Scenes
         E("LoginManager", "LoginManager"),
     };
 
-    /// <summary>Placeholders that the scene holds hidden until the code shows them ("Owner.field" for one owner only).</summary>
-    static readonly HashSet<string> Hidden = new HashSet<string> { "Notstable", "loginbtn", "signbtn", "Adpop10.AD", "Adpop10.coinAD" };
+    /// <summary>Placeholders that the scene holds hidden until the code shows them ("Owner.field" for one owner only): every
+    /// alert, and these popups, offers, icons and the tutorial's faces and talks.</summary>
+    static readonly HashSet<string> Hidden = new HashSet<string>(
+        ("Notstable loginbtn signbtn Adpop10.AD Adpop10.coinAD Selfad Nicknamepop LoadingScreen Level2 Level3 Level4 ChangeHeart Levelupflag " +
+         "Stareffect Myvoice.Heart Myvoice.Money Myvoice.Bad Textback Ktextback Fire Point1 Point2 Tmusic").Split(' ')
+        .Concat(Enumerable.Range(1, 8).SelectMany(i => new[] { "Topitem" + i, "Heart" + i, "Face" + i, "KFace" + i, "Talk" + i, "Ktalk" + i })));
+
+    /// <summary>Parts that sit under another part of their owner, as the code hides them together: an offer's text under
+    /// its panel; a slot's texts and buttons under the slot (title1, Slot1btn under Slot1), by the number in their name.</summary>
+    static readonly Dictionary<string, string> Under = new Dictionary<string, string>
+    {
+        { "Adpop10.gem", "AD" }, { "Adpop10.coin", "coinAD" }, { "UIController.Waitingalertfloor", "Waitingalert" },
+    };
+
+    static string UnderField(Type owner, string field)
+    {
+        if (Under.TryGetValue(owner.Name + "." + field, out string part)) return part;
+        Match m = Regex.Match(field, @"^\D+?([1-9]\d*)\D*$");
+        string slot = "Slot" + m.Groups[1].Value;
+        return m.Success && field != slot && owner.GetField(slot) != null ? slot : null;
+    }
 
     static readonly Entry[] Theater =
     {
@@ -183,21 +203,23 @@ public static class Scenes
     {
         Type type = c.GetType();
         if (type.Assembly != GameAssembly) return;
-        foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public))
+        foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public).OrderBy(f => UnderField(type, f.Name) != null))
         {
             object value = f.GetValue(c);
+            string under = UnderField(type, f.Name);
+            Transform parent = under == null ? c.transform : ((type.GetField(under).GetValue(c) as GameObject)?.transform ?? c.transform);
             Type ft = f.FieldType;
             if (ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft))
             {
                 if (value is UnityEngine.Object o && o) continue;
-                f.SetValue(c, Resolve(type, f.Name, ft, c.gameObject, prefabRoot));
+                f.SetValue(c, Resolve(type, f.Name, ft, parent, prefabRoot));
             }
             else if (IsList(ft, out Type et) && (et == typeof(GameObject) || typeof(Component).IsAssignableFrom(et)))
             {
                 IList list = ft.IsArray ? Array.CreateInstance(et, 30) : (IList)Activator.CreateInstance(ft);
                 for (int i = 0; i < 30; i++)
                 {
-                    object item = Resolve(type, f.Name + i, et, c.gameObject, prefabRoot);
+                    object item = Resolve(type, f.Name + i, et, parent, prefabRoot);
                     if (ft.IsArray) list[i] = item; else list.Add(item);
                 }
                 f.SetValue(c, list);
@@ -218,7 +240,7 @@ public static class Scenes
         return element != null;
     }
 
-    static object Resolve(Type owner, string field, Type type, GameObject self, GameObject prefabRoot)
+    static object Resolve(Type owner, string field, Type type, Transform parent, GameObject prefabRoot)
     {
         if (PrefabFields.TryGetValue(owner.Name + "." + field, out string prefab)) return As(Prefab(prefab), type);
         if (prefabRoot != null && (field == "FloorCheck" || field == "floor")) return As(prefabRoot, type);
@@ -233,8 +255,9 @@ public static class Scenes
             if (g != null) return As(g, type);
         }
         var placeholder = new GameObject(field) { isPlaceholder = true };
-        placeholder.transform.SetParent(self.transform, false);
-        if (Hidden.Contains(owner.Name + "." + field) || Hidden.Contains(field)) placeholder.SetActive(false);
+        placeholder.transform.SetParent(parent, false);
+        if (Hidden.Contains(owner.Name + "." + field) || Hidden.Contains(field) || field.EndsWith("alert", StringComparison.OrdinalIgnoreCase))
+            placeholder.SetActive(false);
         return As(placeholder, type);
     }
 

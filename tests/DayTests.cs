@@ -95,11 +95,13 @@ public class DayTests : FromStart
         File.WriteAllText(Path.Combine(data, "Coupons.csv"), "WELCOME,124\n");
         Player.Run("Couponpop SetActive true");
         Player.Run("set Couponpop coupontext WELCOME");
+        Assert.False(Player.Find("ItemAlert").activeSelf);
         Player.Run("Couponpop Usingcoupon");
         var items = Part<ItemFun>("ItemM").itemlist;
         Assert.Equal(50000, items.Values.Single(i => i.codenum == "9").howmany);
         Assert.True(Player.Find("ItemAlert").activeSelf);
 
+        Assert.False(Player.Find("CouponAlert").activeSelf);
         Player.Run("Couponpop Usingcoupon");                             // used already
         Assert.True(Player.Find("CouponAlert").activeSelf);
         Player.Run("CouponAlert SetActive false");

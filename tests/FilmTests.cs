@@ -25,4 +25,18 @@ public class FilmTests : FromStart
         Assert.Contains("SpinResult/time: " + won.time + "분", shown);
         Assert.True(Player.Find("Star" + MovieUnlock.Stars(won.power1)).activeSelf);
     }
+
+    [Fact]
+    public void MyFilmsPagesHideEmptySlotsAndShowOwnedDetails()
+    {
+        StartTheater();
+        Player.Run("Mymoviepop SetActive true");
+        Assert.Equal("Slot1btn is locked\n", Player.Run("Mymoviepop Movietext1").Replace("\r", ""));   // film 1 is not owned
+        for (int p = 1; p < 17; p++) Player.Run("Mymoviepop Righttouch");
+        string page = Look("Mymoviepop");
+        Assert.Contains("Mymoviepop/Slot4/no4: 100", page);
+        Assert.DoesNotContain("no5", page);                    // page 17 ends at film 100
+        Player.Run("Mymoviepop Movietext4");
+        Assert.Contains("SpinResult/title: " + Part<FloorController>("FloorInfo").totalmovie[100].title, Look("SpinResult"));
+    }
 }

@@ -15,6 +15,7 @@ public class FloorJobTests : FromStart
         Player.Wait(3);
         Assert.Equal(2, Part<BuildingInfo>("BuildingManager").currentfloor);
         Assert.Contains("Shutter/Price: 200만", Look("Shutter"));       // row 2
+        Assert.False(Player.Find("Coinalert").activeSelf);
         Player.Run("Shutter Buildingfloor");                           // 50 coins left
         Assert.True(Player.Find("Coinalert").activeSelf);
         Assert.Equal(50.0, Part<Property>("PropertyManager").coin);
@@ -29,13 +30,16 @@ public class FloorJobTests : FromStart
         string prices = Look("Choice");
         Assert.Contains("Choice/price1: 05만", prices);
         Assert.Contains("Choice/price6: 100만", prices);
+        Assert.False(Player.Find("Level2").activeSelf);
         Player.Run("Choice Button2");
         Assert.True(Player.Find("Level2").activeSelf);                 // rank 1
         Player.Run("set LevelM theatherlevel 4");
         Player.Run("set BuildingManager currentfloor 3");
+        Assert.False(Player.Find("IMEXAlert").activeSelf);
         Player.Run("Choice Button6");
         Assert.True(Player.Find("IMEXAlert").activeSelf);              // not the top floor
         Player.Run("set BuildingManager currentfloor 2");
+        Assert.False(Player.Find("Coinalert").activeSelf);
         Player.Run("Choice Button6");
         Assert.True(Player.Find("Coinalert").activeSelf);              // 100 coins, 50 in hand
         Player.Run("set PropertyManager coin 1000");
@@ -51,6 +55,7 @@ public class FloorJobTests : FromStart
 
         Player.Run("set FloorPop tempi 2");
         Player.Run("FloorPop SetActive true");
+        Assert.False(Player.Find("Alert").activeSelf);
         Player.Run("FloorPop Destroyfloor");                           // floor 2 is not the top
         Assert.True(Player.Find("Alert").activeSelf);
         Player.Run("set FloorPop tempi 3");

@@ -9,7 +9,7 @@ public class FloorTests : FromStart
         BuildFloor2();
         PickScreen(2);
         Assert.True(Player.Find("MovieChoice").activeSelf);
-        Assert.Contains("MovieChoice/title1", Look("MovieChoice"));
+        Assert.Contains("MovieChoice/Slot1/title1", Look("MovieChoice"));
         Player.Run("MovieChoice Choice1");
 
         var info = Part<FloorInfo>("FloorInfo");
@@ -31,6 +31,7 @@ public class FloorTests : FromStart
     {
         BuildFloor2();
         Player.Run("set PropertyManager coin 0");
+        Assert.False(Player.Find("Coinalert").activeSelf);
         PickScreen(2);
         Assert.True(Player.Find("Coinalert").activeSelf);
         Assert.False(Part<FloorInfo>("FloorInfo").opencheck[2]);

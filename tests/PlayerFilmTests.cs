@@ -36,14 +36,14 @@ public class PlayerFilmTests : FromStart
         UploadSevenFilmsThenSwitchGamer();
         Player.Run("Usermoviepop SetActive true");
         string page = Look("Usermoviepop");
-        Assert.Contains("Usermoviepop/title1: Film7", page);
-        Assert.Contains("Usermoviepop/power1: Director", page);
-        Assert.Contains("Usermoviepop/title5: Film3", page);
-        Assert.Contains("Usermoviepop/power5: Director", page);
+        Assert.Contains("Usermoviepop/Slot1/title1: Film7", page);
+        Assert.Contains("Usermoviepop/Slot1/power1: Director", page);
+        Assert.Contains("Usermoviepop/Slot5/title5: Film3", page);
+        Assert.Contains("Usermoviepop/Slot5/power5: Director", page);
         Player.Run("Usermoviepop Righttouch");
         page = Look("Usermoviepop");
-        Assert.Contains("Usermoviepop/title2: Film1", page);
-        Assert.Contains("Usermoviepop/power2: 익명의 감독", page);
+        Assert.Contains("Usermoviepop/Slot2/title2: Film1", page);
+        Assert.Contains("Usermoviepop/Slot2/power2: 익명의 감독", page);
         Assert.False(Player.Find("Usermoviepop").transform.Find("Slot3").gameObject.activeSelf);
         Player.Run("Usermoviepop Movietext1");
         Assert.Contains("SpinResult/title: Film2", Look("SpinResult"));
@@ -55,6 +55,7 @@ public class PlayerFilmTests : FromStart
         UploadSevenFilmsThenSwitchGamer();
         var info = Part<FloorInfo>("FloorInfo");
         Player.Run("Usermoviepop SetActive true");
+        Assert.False(Player.Find("Selfad").activeSelf);
         Player.Run("Usermoviepop Choice1");
         Assert.True(Player.Find("Selfad").activeSelf);
         Assert.Equal(1, info.moviecount);
@@ -75,8 +76,8 @@ public class PlayerFilmTests : FromStart
 
         Player.Run("Usermoviepop Popular");
         string ranks = Look("Usermoviepop");
-        Assert.Contains("Usermoviepop/title1: Film6", ranks);                  // sold three times
-        Assert.Contains("Usermoviepop/title2: Film5", ranks);                  // twice
+        Assert.Contains("Usermoviepop/Slot1/title1: Film6", ranks);                  // sold three times
+        Assert.Contains("Usermoviepop/Slot2/title2: Film5", ranks);                  // twice
     }
 
     [Fact]

@@ -86,6 +86,7 @@ public class RewardTests : FromStart
     {
         StartTheater();
         var hearts = Part<HeartM>("HeartM");
+        Assert.False(Player.Find("Heart1").activeSelf);
         Player.Run("set HeartM hpoint 30");                          // rank 1 fills at 30
         Player.Wait(1.5f);
         Assert.True(Player.Find("Heart1").activeSelf);
@@ -93,6 +94,7 @@ public class RewardTests : FromStart
         var item = Part<ItemFun>("ItemM").itemlist.Values.Last();
         Assert.Equal("1", item.codenum);
         Assert.Equal(0, hearts.hpoint);
+        Assert.False(Player.Find("ChangeHeart").activeSelf);
         Player.Run("HeartM Pushheart");                               // empty: the change panel
         Assert.True(Player.Find("ChangeHeart").activeSelf);
         Player.Run("HeartM HeartChangeBtn 3");

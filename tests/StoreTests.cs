@@ -15,6 +15,8 @@ public class StoreTests : FromStart
         Player.Wait(10);
         Assert.True(offer.AD.activeSelf);
         Assert.Contains("gem: X  " + offer.gemi, Look("Adpop10"));
+        Assert.False(Player.Find("Selfad").activeSelf);
+        Assert.False(Player.Find("Adalert").activeSelf);
         Player.Run("Adpop10 Adshow");
         Assert.True(Player.Find("Selfad").activeSelf);
         Assert.True(Player.Find("Adalert").activeSelf);

@@ -31,6 +31,7 @@ public class TheaterTests : FromStart
         Assert.Equal(satisfaction + 0.01f, box.satisfaction, 3);
 
         Player.Run("set PropertyManager coin 10");
+        Assert.False(Player.Find("Coinalert").activeSelf);
         Player.Run("Boxobject Upgradebtn");                         // row 2 costs 30
         Assert.Equal(2, box.level);
         Assert.Equal(10.0, Part<Property>("PropertyManager").coin);

@@ -27,6 +27,7 @@ public class UpgradeTests : FromStart
         Player.Run("Conobject Upgradebtn");                             // con1 row 1: 24
         var con = Part<Info>("Concession");
         Assert.Equal(2, con.level);
+        Assert.False(Player.Find("Coinalert").activeSelf);
         Player.Run("Conobject Upgradebtn");                             // row 2: 36, 6 in hand
         Assert.Equal(2, con.level);
         Assert.True(Player.Find("Coinalert").activeSelf);
@@ -83,8 +84,8 @@ public class UpgradeTests : FromStart
         Assert.Equal(2, items.itemlistnum);                            // the gap closes
         Assert.Equal("1", items.itemlist[1].codenum);
         Assert.Equal("9", items.itemlist[2].codenum);
-        Player.Run("MyItemPop AllChoice 1");                          // already running
-        Assert.True(Player.Find("Alreadyalert").activeSelf);
+        Assert.Contains("MyItemPop/Slot1/btntext1: 사용중", Look("MyItemPop"));     // already running: locked
+        Assert.Equal("Slot1btn is locked\n", Player.Run("MyItemPop AllChoice 1").Replace("\r", ""));
         Assert.Equal(2, items.itemlistnum);
         Player.Run("MyItemPop AllChoice 2");                          // coins go to the wallet
         Assert.Equal(107.0, Part<Property>("PropertyManager").coin);
