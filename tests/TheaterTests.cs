@@ -26,7 +26,7 @@ public class TheaterTests : FromStart
         Player.Run("Boxobject Upgradebtn");
         Assert.Equal(2, box.level);
         Assert.Equal(80.0, Part<Property>("PropertyManager").coin);  // levellist row 1: box1 20
-        Assert.Equal(speed + 0.1f, box.speed, 3);
+        Assert.Equal(speed - 0.05f, box.speed, 3);                   // box2 -0.05: faster service
         Assert.Equal(qline + 2, box.qline);
         Assert.Equal(satisfaction + 0.01f, box.satisfaction, 3);
 
