@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -8,12 +7,6 @@ using Xunit;
 public class CloudSaveTests : FromStart
 {
     const string Served = "/tmp/theater-saves";
-
-    static void WaitFor(Func<bool> done)
-    {
-        for (int i = 0; i < 100 && !done(); i++) { Thread.Sleep(100); Player.Wait(0.1f); }
-        Assert.True(done());
-    }
 
     [Fact]
     public void SaveOnOneDeviceLoadOnAnother()

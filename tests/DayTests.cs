@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using BackEnd;
@@ -53,8 +54,9 @@ public class DayTests : FromStart
         int time = Part<FloorController>("FloorInfo").fdataMap[2].time;
         Assert.Equal(info.daytime / (time + info.cleantime), info.remainschedule[2]);
 
-        var db = LitJson.JsonMapper.ToObject(File.ReadAllText(Path.Combine(data, "BackEndServer.json")));
-        var daily = db["tables"]["item"].Cast<LitJson.JsonData>().Where(r => !((System.Collections.IDictionary)r).Contains("change")).ToList();
+        List<LitJson.JsonData> Daily() => Table("item").Cast<LitJson.JsonData>().Where(r => !((System.Collections.IDictionary)r).Contains("change")).ToList();
+        WaitFor(() => Daily().Count > 0);                              // the record goes by callback
+        var daily = Daily();
         Assert.Single(daily);
         Assert.Equal("1", daily[0]["day"]["N"].ToString());
         Assert.Equal("2", daily[0]["floor"]["N"].ToString());

@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Threading;
 using BackEnd;
 using LitJson;
 using UnityEngine;
@@ -10,12 +9,6 @@ using Xunit;
 /// <summary>Players' films: one gamer uploads, a second gamer on the same server browses and buys.</summary>
 public class PlayerFilmTests : FromStart
 {
-    JsonData Table(string name)
-    {
-        var db = JsonMapper.ToObject(File.ReadAllText(Path.Combine(data, "BackEndServer.json")));
-        return ((System.Collections.IDictionary)db["tables"]).Contains(name) ? db["tables"][name] : new JsonData();
-    }
-
     void UploadSevenFilmsThenSwitchGamer()
     {
         StartTheater();
@@ -71,7 +64,7 @@ public class PlayerFilmTests : FromStart
         Assert.Equal(1001, films.mymakingfilm[1].moviecode);
         Assert.Same(films.predata[2], films.knownmovie[2]);
         Assert.Contains("SpinResult/title: Film5", Look("SpinResult"));
-        for (int i = 0; i < 50 && Table("soldmovieindate").Count < 8; i++) { Thread.Sleep(100); Player.Wait(0.1f); }
+        WaitFor(() => Table("soldmovieindate").Count == 8);
         Assert.Equal(8, Table("soldmovie").Count);
 
         Player.Run("Usermoviepop Popular");
@@ -86,7 +79,7 @@ public class PlayerFilmTests : FromStart
         StartTheater();
         Player.Run("NetworkM CloudUpdate saved");
         Player.Run("NetworkM BackendAdd 7");
-        for (int i = 0; i < 50 && (Table("cloud").Count < 1 || Table("item").Count < 1); i++) { Thread.Sleep(100); Player.Wait(0.1f); }
+        WaitFor(() => Table("cloud").Count == 1 && Table("item").Count == 1);
         Assert.Equal("saved", Table("cloud")[0]["c"]["S"].ToString());
         Assert.Equal("7", Table("item")[Table("item").Count - 1]["change"]["N"].ToString());
         Assert.Equal(Table("item")[Table("item").Count - 1]["inDate"]["S"].ToString(), Part<NetworkM>("NetworkM").dataid);

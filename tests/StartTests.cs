@@ -31,6 +31,20 @@ public abstract class FromStart
 
     protected static T Part<T>(string obj) => Player.Find(obj).GetComponent<T>();
 
+    /// <summary>Runs the game until what the SDK's callbacks (on other threads) bring has arrived.</summary>
+    protected static void WaitFor(Func<bool> done)
+    {
+        for (int i = 0; i < 100 && !done(); i++) { System.Threading.Thread.Sleep(100); Player.Wait(0.1f); }
+        Assert.True(done());
+    }
+
+    /// <summary>A table of the server stand-in's file, which the server swaps in whole.</summary>
+    protected LitJson.JsonData Table(string name)
+    {
+        var db = LitJson.JsonMapper.ToObject(File.ReadAllText(Path.Combine(data, "BackEndServer.json")));
+        return ((System.Collections.IDictionary)db["tables"]).Contains(name) ? db["tables"][name] : new LitJson.JsonData();
+    }
+
     /// <summary>Builds floor 2 with coins (nextfloor row 1: 50 coins, 30 s).</summary>
     protected void BuildFloor2()
     {

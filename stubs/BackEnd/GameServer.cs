@@ -222,7 +222,10 @@ namespace BackEnd
         static (int, string) Save(int status, string body)
         {
             Directory.CreateDirectory(Application.persistentDataPath);
-            File.WriteAllText(FilePath, Json(db));
+            // Written beside and swapped in whole, so a reader never sees half a file.
+            File.WriteAllText(FilePath + ".tmp", Json(db));
+            if (File.Exists(FilePath)) File.Replace(FilePath + ".tmp", FilePath, null);
+            else File.Move(FilePath + ".tmp", FilePath);
             loadedWrite = File.GetLastWriteTimeUtc(FilePath);
             return (status, body);
         }
