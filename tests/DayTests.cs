@@ -132,6 +132,7 @@ public class DayTests : FromStart
         Player.Run("WorldMapM Seoul");
         Player.Wait(2);
         Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
+        Assert.False(Player.Find("LoadingScreen").activeSelf);
         Player.Run("WorldMapM Mainland");
         Player.Wait(2);
         Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);

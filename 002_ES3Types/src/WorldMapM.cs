@@ -2,6 +2,9 @@ using UnityEngine;
 
 public class WorldMapM : MonoBehaviour
 {
+    // The map scene starts here: its loading screen comes down.
+    void Start() { SceneController.Instance.Closebar(); }
+
     /// <summary>
     /// Loads the main scene with index 1; index 2 is the Seoul map.
     /// </summary>
