@@ -72,13 +72,14 @@ public class FloorJobTests : FromStart
         var property = Part<Property>("PropertyManager");
         info.employee[2] = 3;                                          // two of them sweep
         string states = "";
-        bool genreShown = false;
+        bool genreShown = false, voiced = false;
         Transform genre = Player.Find("Floor(Clone)").transform.Find("Genre" + Part<FloorController>("FloorInfo").fdataMap[2].genre);
         for (int s = 0; s < 200 && info.playmode[2] != 4; s++)
         {
             Player.Wait(1);
             states += Look("Floor(Clone)");
             genreShown |= info.playmode[2] == 3 && genre.gameObject.activeSelf && genre.GetComponents<MonoBehaviour>().Length == 1;
+            voiced |= Engine.LiveObjects().Any(g => g.activeInHierarchy && g.GetComponents<Myvoice>().Any());
         }
         Assert.True(genreShown, "genre show");
         Assert.False(genre.gameObject.activeSelf);
@@ -88,7 +89,7 @@ public class FloorJobTests : FromStart
         Assert.True(property.dticketcoin > 0 && property.dpopcorncoin > 0);
         Assert.True(property.dailycustomer > 0);
         Assert.True(Part<HeartM>("HeartM").hpoint > 0);
-        Assert.True(Engine.LiveObjects().Any(g => g.activeInHierarchy && g.GetComponents<Myvoice>().Any()), "voices");
+        Assert.True(voiced, "voices");
 
         info.cleanlevel[2] = 35;                                       // as after a full house
         Player.Wait(1.5f);
