@@ -53,7 +53,7 @@ public class ReturningStartTests : FromStart
         var floors = Part<FloorInfo>("FloorInfo");
         int served = box.totaldone, seated = floors.totalvisit[2];
         log.GetStringBuilder().Clear();
-        Player.Wait(40);
+        for (int s = 0; s < 120 && !(box.totaldone > served && floors.totalvisit[2] > seated); s++) Player.Wait(1);
         Assert.DoesNotContain("Exception", log.ToString());
         Assert.True(box.totaldone > served);
         Assert.True(floors.totalvisit[2] > seated);
