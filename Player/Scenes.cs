@@ -203,10 +203,9 @@ public static class Scenes
     {
         Type type = c.GetType();
         if (type.Assembly != GameAssembly) return;
-        foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public).OrderBy(f => UnderField(type, f.Name) != null))
+        foreach (var (f, under) in type.GetFields(BindingFlags.Instance | BindingFlags.Public).Select(f => (f, UnderField(type, f.Name))).OrderBy(x => x.Item2 != null))
         {
             object value = f.GetValue(c);
-            string under = UnderField(type, f.Name);
             Transform parent = under == null ? c.transform : ((type.GetField(under).GetValue(c) as GameObject)?.transform ?? c.transform);
             Type ft = f.FieldType;
             if (ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft))
