@@ -13,6 +13,14 @@ public class ParamTests
         param.Add("a", true);
         param.Add("d", new Dictionary<string, int> { { "z", 1 }, { "y", 2 } });
         Assert.Equal("{\"B\":\"x\",\"a\":true,\"b\":2,\"d\":{\"y\":2,\"z\":1}}", param.GetJson());
+
+        var inner = new Param();                                       // Params in arrays and dictionaries keep their values
+        inner.Add("k", 1);
+        var nested = new Param();
+        nested.Add("a", new[] { inner });
+        nested.Add("d", new Dictionary<string, Param> { { "p", inner } });
+        nested.Add("n", new Dictionary<string, Dictionary<string, Param>> { { "q", new Dictionary<string, Param> { { "p", inner } } } });
+        Assert.Equal("{\"a\":[{\"k\":1}],\"d\":{\"p\":{\"k\":1}},\"n\":{\"q\":{\"p\":{\"k\":1}}}}", nested.GetJson());
     }
 
     [Fact]

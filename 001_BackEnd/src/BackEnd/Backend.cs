@@ -96,11 +96,13 @@ namespace BackEnd
       Token.accessToken = PlayerPrefs.GetString("access_token") ?? "";
       Token.refreshToken = PlayerPrefs.GetString("refresh_token") ?? "";
 
+      bool osChecked = false;
       try
       {
 
 
         CheckOS();
+        osChecked = true;
       }
       catch (Exception e)
       {
@@ -110,12 +112,16 @@ namespace BackEnd
       {
         try
         {
-          // "t" marks a develop build and "l" any other build.
-          string release = isDevelop == true ? "t" : "l";
-          ServerNetWork.InitInstance(clientAppId, appSignatureKey, osVersion, deviceModel, packageName, os, hashString, release);
-          Utils = BackendUtils.InitInstance(clientAppId, packageName, appSignatureKey, os, osVersion, deviceModel, hashString);
-          ClassSettings();
-          IsInitialized = true;
+          // The services start only once CheckOS has normalised os and set the hash.
+          if (osChecked)
+          {
+            // "t" marks a develop build and "l" any other build.
+            string release = isDevelop == true ? "t" : "l";
+            ServerNetWork.InitInstance(clientAppId, appSignatureKey, osVersion, deviceModel, packageName, os, hashString, release);
+            Utils = BackendUtils.InitInstance(clientAppId, packageName, appSignatureKey, os, osVersion, deviceModel, hashString);
+            ClassSettings();
+            IsInitialized = true;
+          }
         }
         catch (Exception e)
         {

@@ -106,7 +106,7 @@ namespace BackEnd
 
     public void Add(string key, Param[] keyValue)
     {
-      AddValue(key, keyValue);
+      AddValue(key, Array.ConvertAll(keyValue, param => param.GetValue()));
     }
 
 
@@ -122,12 +122,34 @@ namespace BackEnd
         {
           if (ValidateKey(value.Key))
           {
-            KeyListValue.Add(value.Key, value.Value);
+            KeyListValue.Add(value.Key, ToValue(value.Value));
           }
         }
 
         values.Add(key, KeyListValue);
       }
+    }
+
+    // A Param, here or in a nested dictionary, is stored as its list of values, as
+    // Add(key, Param) does, so that its keys reach the JSON.
+    static object ToValue(object value)
+    {
+      Param param = value as Param;
+      if (param != null)
+      {
+        return param.GetValue();
+      }
+      IDictionary dic = value as IDictionary;
+      if (dic == null)
+      {
+        return value;
+      }
+      Dictionary<string, object> list = new Dictionary<string, object>();
+      foreach (DictionaryEntry entry in dic)
+      {
+        list.Add((string)entry.Key, ToValue(entry.Value));
+      }
+      return list;
     }
 
     public void Add(string key, Dictionary<string, string> keyValue)
