@@ -33,6 +33,11 @@ public class RewardTests : FromStart
         Assert.Equal(before - staff * 3, property.coin, 3);
         Assert.Equal(0, property.dticketcoin);
         Assert.Equal(1, Part<Timer>("Timer").day);
+
+        double kept = property.coin - property.dticketcoin - property.dpopcorncoin - property.dtipcoin - property.dadcoin + property.drefundcoin;
+        Player.Run("DailyresultPOP SetActive false");                  // shown again: the day's wages are not paid twice
+        Player.Run("DailyresultPOP SetActive true");
+        Assert.Equal(kept, property.coin - property.dticketcoin - property.dpopcorncoin - property.dtipcoin - property.dadcoin + property.drefundcoin, 3);
     }
 
     [Fact]

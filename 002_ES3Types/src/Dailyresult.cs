@@ -24,6 +24,8 @@ public class Dailyresult : MonoBehaviour
     public TextMeshProUGUI payment;
     public TextMeshProUGUI total1text;
     public TextMeshProUGUI total2text;
+    // Set by Timer when a day ends, so the staff pay is taken once however often this opens.
+    public bool payday;
 
     private void OnEnable()
     {
@@ -126,9 +128,11 @@ public class Dailyresult : MonoBehaviour
         // Every box, concession and floor employee costs 3만 a day. For example, 2 + 3 + 10 staff
         // gives 45.
         int mypay = (boxinfo.employee+coninfo.employee+totalfloorpeople)*3;
-        // OnEnable runs on every activation, so this deduction is applied again each time the
-        // summary is shown.
-        property.coin -= mypay;
+        if (payday)
+        {
+            property.coin -= mypay;
+            payday = false;
+        }
 
         if (mypay < 10000)
         {

@@ -172,6 +172,7 @@ public class Timer : MonoBehaviour
                 // at least one finished. With currentfloor 4: 2 finished + 1 idle + 1 == 4.
                 if (Check1 + Check2 + 1 == buildinginfo.currentfloor && Check1 > 0)
                 {
+                    DailyresultPOP.GetComponent<Dailyresult>().payday = true;
                     DailyresultPOP.SetActive(true);
                     // This repeats the rollover in Update but skips its week, month and year
                     // checks. Those run on the next frame because daycheck has already been
