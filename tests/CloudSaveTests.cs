@@ -19,6 +19,11 @@ public class CloudSaveTests : FromStart
         WaitFor(() => Part<SettingPop>("SettingPop").tempkey.text == id);
         Assert.True(File.Exists(Path.Combine(Served, "usersave", id + ".es3")));
 
+        Player.Run("set SettingPop tempkeyinput nosuchkey");           // a key with no save keeps the local one
+        Player.Run("SettingPop LoadCafeData");
+        WaitFor(() => Part<SettingPop>("SettingPop").Loadobject.interactable);
+        Assert.Contains("\"gem\":6", File.ReadAllText(Path.Combine(data, "SaveData.es3")));
+
         Player.Run("set SettingPop tempkeyinput " + id);
         Player.Run("SettingPop LoadCafeData");                     // the player's own key does nothing
         Assert.True(Part<SettingPop>("SettingPop").Loadobject.interactable);

@@ -119,7 +119,8 @@ public partial class SettingPop : MonoBehaviour
             Debug.Log(tempkeyinput.text);
             Uri uri = new Uri("http://saves.example/usersave/" + Uri.EscapeDataString(tempkeyinput.text) + ".es3");
             myWebClient.DownloadFileCompleted += DownloadFileCompleted;
-            myWebClient.DownloadFileAsync(uri, Application.persistentDataPath + "/SaveData.es3");
+            // The download goes beside the save, which it replaces only once it has arrived.
+            myWebClient.DownloadFileAsync(uri, Application.persistentDataPath + "/SaveData.es3.download");
            
 
         }
@@ -149,6 +150,7 @@ public partial class SettingPop : MonoBehaviour
         if (e.Error == null)
         {
             //세이브 파일있음
+            System.IO.File.Copy(Application.persistentDataPath + "/SaveData.es3.download", Application.persistentDataPath + "/SaveData.es3", true);
             using (WebClient webClient = new WebClient())
             {
                 webClient.Credentials = new NetworkCredential("<ftp-user>", "<ftp-password>");
