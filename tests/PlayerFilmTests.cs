@@ -57,7 +57,13 @@ public class PlayerFilmTests : FromStart
         GameServer.receiptsValid = true;
         try { Player.Run("Purchaser BuyProductID 03_noad"); }
         finally { UnityPurchasing.paid = false; GameServer.receiptsValid = false; }
-        foreach (int k in new[] { 1, 2, 3, 4, 5, 2, 2, 3 }) Player.Run("Usermoviepop Choice" + k);
+        Player.Run("Usermoviepop Choice1");
+        WaitFor(() => Table("soldmovieindate").Count == 1);
+        Player.Run("Usermoviepop Popular");                           // one film sold: one rank
+        Assert.Contains("Usermoviepop/Slot1/title1: Film7", Look("Usermoviepop"));
+        Assert.False(Player.Find("Usermoviepop").transform.Find("Slot2").gameObject.activeSelf);
+        Player.Run("Usermoviepop Recent");
+        foreach (int k in new[] { 2, 3, 4, 5, 2, 2, 3 }) Player.Run("Usermoviepop Choice" + k);
         Assert.Equal(9, info.moviecount);
         var films = Part<FloorController>("FloorInfo");
         Assert.Equal("Film7", films.predata[2].title);

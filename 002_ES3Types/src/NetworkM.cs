@@ -230,8 +230,8 @@ public class NetworkM : MonoBehaviour
             }
         }
 
-        // Always fetches five films, so there must be at least five distinct sold films; fewer
-        // leaves null inDates in these lookups.
+        // Always asks for five films; with fewer distinct sold films only the ones found are
+        // added below.
         BackendReturnObject bim0 = Backend.GameInfo.GetContentsByIndate("usermovie", indatetext[0]);
         BackendReturnObject bim1 = Backend.GameInfo.GetContentsByIndate("usermovie", indatetext[1]);
         BackendReturnObject bim2 = Backend.GameInfo.GetContentsByIndate("usermovie", indatetext[2]);
@@ -246,27 +246,27 @@ public class NetworkM : MonoBehaviour
 
         // The last argument is daytime divided by (running time plus cleantime), in integer
         // division; daytime 600, movietime 110, cleantime 10 gives 5.
-        totalmovie.Add(1, new Fdata(0, 0, Convert.ToInt32(json0["row"][0]["agecode"]["N"].ToString()), Convert.ToInt32(json0["row"][0]["power1"]["N"].ToString()), Convert.ToInt32(json0["row"][0]["power2"]["N"].ToString()),
+        if (inmovie100count > 0) totalmovie.Add(1, new Fdata(0, 0, Convert.ToInt32(json0["row"][0]["agecode"]["N"].ToString()), Convert.ToInt32(json0["row"][0]["power1"]["N"].ToString()), Convert.ToInt32(json0["row"][0]["power2"]["N"].ToString()),
     Convert.ToInt32(json0["row"][0]["genre"]["N"].ToString()), Convert.ToInt32(json0["row"][0]["movietime"]["N"].ToString()), timer.week, json0["row"][0]["title"]["S"].ToString(), json0["row"][0]["movietext"]["S"].ToString(), floorinfo.daytime/(Convert.ToInt32(json0["row"][0]["movietime"]["N"].ToString()) + floorinfo.cleantime)));  //Down, Week, Agecode, Power1, Power2, Genre, Movietime, Publishweek, Title, Movietext, Cafepos
-        totalmovie.Add(2, new Fdata(0, 0, Convert.ToInt32(json1["row"][0]["agecode"]["N"].ToString()), Convert.ToInt32(json1["row"][0]["power1"]["N"].ToString()), Convert.ToInt32(json1["row"][0]["power2"]["N"].ToString()),
+        if (inmovie100count > 1) totalmovie.Add(2, new Fdata(0, 0, Convert.ToInt32(json1["row"][0]["agecode"]["N"].ToString()), Convert.ToInt32(json1["row"][0]["power1"]["N"].ToString()), Convert.ToInt32(json1["row"][0]["power2"]["N"].ToString()),
     Convert.ToInt32(json1["row"][0]["genre"]["N"].ToString()), Convert.ToInt32(json1["row"][0]["movietime"]["N"].ToString()), timer.week, json1["row"][0]["title"]["S"].ToString(), json1["row"][0]["movietext"]["S"].ToString(), floorinfo.daytime / (Convert.ToInt32(json1["row"][0]["movietime"]["N"].ToString()) + floorinfo.cleantime)));
-        totalmovie.Add(3, new Fdata(0, 0, Convert.ToInt32(json2["row"][0]["agecode"]["N"].ToString()), Convert.ToInt32(json2["row"][0]["power1"]["N"].ToString()), Convert.ToInt32(json2["row"][0]["power2"]["N"].ToString()),
+        if (inmovie100count > 2) totalmovie.Add(3, new Fdata(0, 0, Convert.ToInt32(json2["row"][0]["agecode"]["N"].ToString()), Convert.ToInt32(json2["row"][0]["power1"]["N"].ToString()), Convert.ToInt32(json2["row"][0]["power2"]["N"].ToString()),
     Convert.ToInt32(json2["row"][0]["genre"]["N"].ToString()), Convert.ToInt32(json2["row"][0]["movietime"]["N"].ToString()), timer.week, json2["row"][0]["title"]["S"].ToString(), json2["row"][0]["movietext"]["S"].ToString(), floorinfo.daytime / (Convert.ToInt32(json2["row"][0]["movietime"]["N"].ToString()) + floorinfo.cleantime)));
-        totalmovie.Add(4, new Fdata(0, 0, Convert.ToInt32(json3["row"][0]["agecode"]["N"].ToString()), Convert.ToInt32(json3["row"][0]["power1"]["N"].ToString()), Convert.ToInt32(json3["row"][0]["power2"]["N"].ToString()),
+        if (inmovie100count > 3) totalmovie.Add(4, new Fdata(0, 0, Convert.ToInt32(json3["row"][0]["agecode"]["N"].ToString()), Convert.ToInt32(json3["row"][0]["power1"]["N"].ToString()), Convert.ToInt32(json3["row"][0]["power2"]["N"].ToString()),
     Convert.ToInt32(json3["row"][0]["genre"]["N"].ToString()), Convert.ToInt32(json3["row"][0]["movietime"]["N"].ToString()), timer.week, json3["row"][0]["title"]["S"].ToString(), json3["row"][0]["movietext"]["S"].ToString(), floorinfo.daytime / (Convert.ToInt32(json3["row"][0]["movietime"]["N"].ToString()) + floorinfo.cleantime)));
-        totalmovie.Add(5, new Fdata(0, 0, Convert.ToInt32(json4["row"][0]["agecode"]["N"].ToString()), Convert.ToInt32(json4["row"][0]["power1"]["N"].ToString()), Convert.ToInt32(json4["row"][0]["power2"]["N"].ToString()),
+        if (inmovie100count > 4) totalmovie.Add(5, new Fdata(0, 0, Convert.ToInt32(json4["row"][0]["agecode"]["N"].ToString()), Convert.ToInt32(json4["row"][0]["power1"]["N"].ToString()), Convert.ToInt32(json4["row"][0]["power2"]["N"].ToString()),
 Convert.ToInt32(json4["row"][0]["genre"]["N"].ToString()), Convert.ToInt32(json4["row"][0]["movietime"]["N"].ToString()), timer.week, json4["row"][0]["title"]["S"].ToString(), json4["row"][0]["movietext"]["S"].ToString(), floorinfo.daytime / (Convert.ToInt32(json4["row"][0]["movietime"]["N"].ToString()) + floorinfo.cleantime)));
         // The nickname and inDate lists match the dictionary order, so entry n-1 belongs to key n.
-        usernicknamelist2.Add(json0["row"][0]["nickname"]["S"].ToString());
-        usernicknamelist2.Add(json1["row"][0]["nickname"]["S"].ToString());
-        usernicknamelist2.Add(json2["row"][0]["nickname"]["S"].ToString());
-        usernicknamelist2.Add(json3["row"][0]["nickname"]["S"].ToString());
-        usernicknamelist2.Add(json4["row"][0]["nickname"]["S"].ToString());
-        indatelist2.Add(json0["row"][0]["inDate"]["S"].ToString());
-        indatelist2.Add(json1["row"][0]["inDate"]["S"].ToString());
-        indatelist2.Add(json2["row"][0]["inDate"]["S"].ToString());
-        indatelist2.Add(json3["row"][0]["inDate"]["S"].ToString());
-        indatelist2.Add(json4["row"][0]["inDate"]["S"].ToString());
+        if (inmovie100count > 0) usernicknamelist2.Add(json0["row"][0]["nickname"]["S"].ToString());
+        if (inmovie100count > 1) usernicknamelist2.Add(json1["row"][0]["nickname"]["S"].ToString());
+        if (inmovie100count > 2) usernicknamelist2.Add(json2["row"][0]["nickname"]["S"].ToString());
+        if (inmovie100count > 3) usernicknamelist2.Add(json3["row"][0]["nickname"]["S"].ToString());
+        if (inmovie100count > 4) usernicknamelist2.Add(json4["row"][0]["nickname"]["S"].ToString());
+        if (inmovie100count > 0) indatelist2.Add(json0["row"][0]["inDate"]["S"].ToString());
+        if (inmovie100count > 1) indatelist2.Add(json1["row"][0]["inDate"]["S"].ToString());
+        if (inmovie100count > 2) indatelist2.Add(json2["row"][0]["inDate"]["S"].ToString());
+        if (inmovie100count > 3) indatelist2.Add(json3["row"][0]["inDate"]["S"].ToString());
+        if (inmovie100count > 4) indatelist2.Add(json4["row"][0]["inDate"]["S"].ToString());
         return totalmovie;
     }
 

@@ -179,8 +179,8 @@ public class Usermoviepop : MonoBehaviour
     }
 
     /// <summary>
-    /// Popular mode always fills all five slots on a single page, so the popular list must hold at
-    /// least five films.
+    /// Popular mode fills up to five slots on a single page, one for each film in the popular
+    /// list.
     /// </summary>
     void Infoupdate2()
     {
@@ -194,35 +194,70 @@ public class Usermoviepop : MonoBehaviour
         Slot4btn.interactable = false;
         Slot5btn.interactable = false;
 
-        Slot1.gameObject.SetActive(true);
-        Slot1btn.interactable = true;
-        title1.text = ("" + popmoviedic[1 + sortnum].title);
-        power1.text = ("" + networkm.usernicknamelist2[1 + sortnum - 1]);
-        no1.text = "1위";
+        if (popmoviedic.Count > 0)
+        {
+            Slot1.gameObject.SetActive(true);
+            Slot1btn.interactable = true;
+            title1.text = ("" + popmoviedic[1 + sortnum].title);
+            power1.text = ("" + networkm.usernicknamelist2[1 + sortnum - 1]);
+            no1.text = "1위";
+        }
+        else
+        {
+            Slot1.gameObject.SetActive(false);
+        }
 
-        Slot2.gameObject.SetActive(true);
-        Slot2btn.interactable = true;
-        title2.text = ("" + popmoviedic[2 + sortnum].title);
-        power2.text = ("" + networkm.usernicknamelist2[2 + sortnum - 1]);
-        no2.text = "2위";
+        if (popmoviedic.Count > 1)
+        {
+            Slot2.gameObject.SetActive(true);
+            Slot2btn.interactable = true;
+            title2.text = ("" + popmoviedic[2 + sortnum].title);
+            power2.text = ("" + networkm.usernicknamelist2[2 + sortnum - 1]);
+            no2.text = "2위";
+        }
+        else
+        {
+            Slot2.gameObject.SetActive(false);
+        }
 
-        Slot3.gameObject.SetActive(true);
-        Slot3btn.interactable = true;
-        title3.text = ("" + popmoviedic[3 + sortnum].title);
-        power3.text = ("" + networkm.usernicknamelist2[3 + sortnum - 1]);
-        no3.text = "3위";
+        if (popmoviedic.Count > 2)
+        {
+            Slot3.gameObject.SetActive(true);
+            Slot3btn.interactable = true;
+            title3.text = ("" + popmoviedic[3 + sortnum].title);
+            power3.text = ("" + networkm.usernicknamelist2[3 + sortnum - 1]);
+            no3.text = "3위";
+        }
+        else
+        {
+            Slot3.gameObject.SetActive(false);
+        }
 
-        Slot4.gameObject.SetActive(true);
-        Slot4btn.interactable = true;
-        title4.text = ("" + popmoviedic[4 + sortnum].title);
-        power4.text = ("" + networkm.usernicknamelist2[4 + sortnum - 1]);
-        no4.text = "4위";
+        if (popmoviedic.Count > 3)
+        {
+            Slot4.gameObject.SetActive(true);
+            Slot4btn.interactable = true;
+            title4.text = ("" + popmoviedic[4 + sortnum].title);
+            power4.text = ("" + networkm.usernicknamelist2[4 + sortnum - 1]);
+            no4.text = "4위";
+        }
+        else
+        {
+            Slot4.gameObject.SetActive(false);
+        }
 
-        Slot5.gameObject.SetActive(true);
-        Slot5btn.interactable = true;
-        title5.text = ("" + popmoviedic[5 + sortnum].title);
-        power5.text = ("" + networkm.usernicknamelist2[5 + sortnum - 1]);
-        no5.text = "5위";
+        if (popmoviedic.Count > 4)
+        {
+            Slot5.gameObject.SetActive(true);
+            Slot5btn.interactable = true;
+            title5.text = ("" + popmoviedic[5 + sortnum].title);
+            power5.text = ("" + networkm.usernicknamelist2[5 + sortnum - 1]);
+            no5.text = "5위";
+        }
+        else
+        {
+            Slot5.gameObject.SetActive(false);
+        }
 
         leftbtn.interactable = false;
         rightbtn.interactable = false;
