@@ -74,7 +74,7 @@ public static class Scenes
         E("Boxoffice", "Info", "BoxInfo Boxinfo Propertybox", saved: true, values: new[] { ("Info.opencheck", (object)true), ("Info.boxcheck", true),
           ("Info.speed", 6f), ("Info.waitingpointx", 1.5f), ("Info.waitingpointy", 2.4f), ("Info.price", 1.0), ("Info.priceoption", 100f) }),
         E("Concession", "Info", "ConInfo Coninfo Propertycon", saved: true, values: new[] { ("Info.opencheck", (object)true),
-          ("Info.speed", 6f), ("Info.waitingpointx", 3.5f), ("Info.waitingpointy", 2.4f), ("Info.price", 1.0), ("Info.priceoption", 100f) }),
+          ("Info.speed", 6f), ("Info.waitingpointx", 9f), ("Info.waitingpointy", 2.4f), ("Info.price", 1.0), ("Info.priceoption", 100f) }),
         E("Set", "Boxsetting Consetting", "Qm"),
         E("LevelM", "LevelM", saved: true, values: new[] { ("LevelM.firstcheck", (object)true) }),
         E("ItemM", "ItemFun", "ItemFun", saved: true, values: new[] { ("ItemFun.firstcheck", (object)true) }

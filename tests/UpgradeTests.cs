@@ -54,6 +54,16 @@ public class UpgradeTests : FromStart
         Player.Run("Set Onskillgem4");                                 // Boxsetting first on Set
         Assert.Equal(5, Part<Property>("PropertyManager").gem);
         Assert.Equal("4", Part<ItemFun>("ItemM").itemlist.Values.Last().codenum);
+
+        Player.Run("Set Consetting.Onskillgem4");                      // snacks bought in passing
+        Player.Run("MyItemPop SetActive true");
+        Player.Run("MyItemPop AllChoice 2");
+        Assert.True(Part<Consetting>("Set").conskill[4]);
+        var property = Part<Property>("PropertyManager");
+        double snacks = property.dpopcorncoin, kept = property.coin - property.dticketcoin - property.dpopcorncoin - property.dtipcoin - property.dadcoin + property.drefundcoin;
+        Player.Wait(60);
+        Assert.True(property.dpopcorncoin > snacks);
+        Assert.Equal(kept, property.coin - property.dticketcoin - property.dpopcorncoin - property.dtipcoin - property.dadcoin + property.drefundcoin, 3);
     }
 
     [Fact]

@@ -478,9 +478,7 @@ public class Totalcus : MonoBehaviour
                         else if (food[z] == 4)
                         { ff = ff * 0.8; }
 
-                        // Here the coin gain is rounded to a whole number by Convert.ToInt32,
-                        // while dpopcorncoin records the unrounded value.
-                        property.Pluscoin(Convert.ToInt32(ff));
+                        property.Pluscoin(ff);
                         property.dpopcorncoin += ff;
                         Moneysound.GetComponent<AudioSource>().Play();
 
