@@ -1,4 +1,6 @@
+using System;
 using System.Linq;
+using BackEnd;
 using UnityEngine;
 using Xunit;
 
@@ -19,6 +21,20 @@ public class FloorJobTests : FromStart
         Player.Run("Shutter Buildingfloor");                           // 50 coins left
         Assert.True(Player.Find("Coinalert").activeSelf);
         Assert.Equal(50.0, Part<Property>("PropertyManager").coin);
+
+        Player.Run("set PropertyManager coin 1000");                   // 60 s to build; the day ends and saves meanwhile
+        Player.Run("Shutter Buildingfloor");
+        Player.Run("set Timer hour 15");
+        Player.Run("set Timer second 59.8");
+        Player.Wait(1);
+        try
+        {
+            GameServer.clockOffset = TimeSpan.FromHours(1);            // back an hour later: the build is done
+            Start();
+            Player.Wait(15);
+        }
+        finally { GameServer.clockOffset = TimeSpan.Zero; }
+        Assert.Equal(3, Part<BuildingInfo>("BuildingManager").currentfloor);
     }
 
     [Fact]
@@ -72,7 +88,7 @@ public class FloorJobTests : FromStart
         var property = Part<Property>("PropertyManager");
         info.employee[2] = 3;                                          // two of them sweep
         string states = "";
-        bool genreShown = false, voiced = false;
+        bool genreShown = false, voiced = false, fellBack = false;
         Transform genre = Player.Find("Floor(Clone)").transform.Find("Genre" + Part<FloorController>("FloorInfo").fdataMap[2].genre);
         for (int s = 0; s < 200 && info.playmode[2] != 4; s++)
         {
@@ -80,6 +96,7 @@ public class FloorJobTests : FromStart
             states += Look("Floor(Clone)");
             genreShown |= info.playmode[2] == 3 && genre.gameObject.activeSelf && genre.GetComponents<MonoBehaviour>().Length == 1;
             voiced |= Engine.LiveObjects().Any(g => g.activeInHierarchy && g.GetComponents<Myvoice>().Any());
+            fellBack |= Engine.LiveObjects().Any(g => g.activeInHierarchy && g.GetComponents<Myvoice>().Any(v => v.myvoice == 6 || v.myvoice == 7));
         }
         Assert.True(genreShown, "genre show");
         Assert.False(genre.gameObject.activeSelf);
@@ -90,6 +107,7 @@ public class FloorJobTests : FromStart
         Assert.True(property.dailycustomer > 0);
         Assert.True(Part<HeartM>("HeartM").hpoint > 0);
         Assert.True(voiced, "voices");
+        Assert.True(fellBack, "a guest whose genre is not on says so");
 
         info.cleanlevel[2] = 35;                                       // as after a full house
         Player.Wait(1.5f);

@@ -76,7 +76,7 @@ public class Shutter : MonoBehaviour
 
             if(pasttime > time - buildingInfo.gotime)
             {
-                buildingInfo.servertimestamp -= (time - buildingInfo.gotime) - 1;
+                buildingInfo.gotime = time - 1;
             }
             else
             {
