@@ -257,7 +257,9 @@ public static class Scenes
         placeholder.transform.SetParent(parent, false);
         if (Hidden.Contains(owner.Name + "." + field) || Hidden.Contains(field) || field.EndsWith("alert", StringComparison.OrdinalIgnoreCase))
             placeholder.SetActive(false);
-        return As(placeholder, type);
+        object part = As(placeholder, type);
+        if (part is Animator animator) animator.runtimeAnimatorController = new RuntimeAnimatorController { name = field };   // its own blank art
+        return part;
     }
 
     static object As(GameObject g, Type type) => type == typeof(GameObject) ? (object)g : g.GetComponent(type);

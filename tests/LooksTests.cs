@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -29,5 +30,36 @@ public class LooksTests : FromStart
         Assert.True(Player.Find("Sky2").activeSelf, "Sky2");
         Assert.False(Player.Find("Sky1").activeSelf, "Sky1");
         Assert.DoesNotContain("Exception", log.ToString());
+    }
+
+    [Fact]
+    public void GenreShowsDrawFromTheirWholeLists()
+    {
+        BuildFloor2();
+        Player.Run("set PropertyManager coin 1000");
+        Player.Run("Shutter Buildingfloor");
+        Player.Wait(66);                                               // nextfloor row 2: 60 s
+        Assert.Equal(3, Part<BuildingInfo>("BuildingManager").currentfloor);
+        Player.Run("FloorInfo PreMovieSet 2 1");                       // genre 3
+        Player.Run("FloorInfo PreMovieSet 5 1");                       // genre 6
+        PickScreen(2);
+        Player.Run("MovieChoice Choice2");
+        PickScreen(3);
+        Player.Run("MovieChoice Choice2");                             // film 2 left the list: film 5 is second now
+        bool late3 = false, late6 = false;                             // a look past the first five, or past the first twelve
+        for (int s = 0; s < 900 && !(late3 && late6); s++)
+        {
+            Player.Wait(1);
+            foreach (GameObject g in Engine.LiveObjects().Where(o => o.activeInHierarchy))
+            {
+                foreach (Genre03 show in g.GetComponents<Genre03>())
+                    late3 |= new[] { show.main01, show.main02, show.main03, show.main04 }
+                        .Any(m => show.mainlist.FindIndex(a => a.runtimeAnimatorController == m.runtimeAnimatorController) >= 5);
+                foreach (Genre06 show in g.GetComponents<Genre06>())
+                    late6 |= show.mainlist.FindIndex(a => a.runtimeAnimatorController == show.main01.runtimeAnimatorController) >= 12;
+            }
+        }
+        Assert.True(late3, "Genre03");
+        Assert.True(late6, "Genre06");
     }
 }

@@ -44,12 +44,11 @@ public class Genre03 : MonoBehaviour
         while (true)
         {
 
-            // The exclusive bound of 5 means only the first five list entries (0..4) ever get
-            // picked.
-            int a = Random.Range(0, 5);
-            int b = Random.Range(0, 5);
-            int c = Random.Range(0, 5);
-            int d = Random.Range(0, 5);
+            // The exclusive bound of 12 picks any of the twelve list entries (0..11).
+            int a = Random.Range(0, 12);
+            int b = Random.Range(0, 12);
+            int c = Random.Range(0, 12);
+            int d = Random.Range(0, 12);
             // Range(0, 2) yields only 0 or 1, so one attack flag is always set.
             int rand1 = Random.Range(0, 2);
             int rand2 = Random.Range(0, 2);

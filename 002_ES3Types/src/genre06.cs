@@ -85,8 +85,8 @@ public class Genre06 : MonoBehaviour
 
         while (true)
         {
-            // Only indices 0 to 11 are drawn, so the last four list entries are never chosen.
-            int j = Random.Range(0, 12);
+            // Any of the sixteen list entries (0 to 15) can be drawn.
+            int j = Random.Range(0, 16);
             main01.runtimeAnimatorController = mainlist[j].runtimeAnimatorController;
 
             main01.SetFloat("Speed", 1.0f);
