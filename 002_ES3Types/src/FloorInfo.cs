@@ -76,6 +76,8 @@ public class FloorInfo : MonoBehaviour
     public IEnumerator coroutine;
     public IEnumerator playmodetime;
     public IEnumerator taketime;
+    // Each floor's running Playtime, which Stopfloor stops.
+    public IEnumerator[] floorplaytime = new IEnumerator[32];
 
     void Awake()
     {
@@ -154,6 +156,7 @@ public class FloorInfo : MonoBehaviour
             if (playmode[i] > 0)
             {
                 playmodetime = Playtime(i);
+                floorplaytime[i] = playmodetime;
                 StartCoroutine(playmodetime);
 
                 taketime = Takingtime(i);
@@ -161,14 +164,13 @@ public class FloorInfo : MonoBehaviour
             }
         }
     }
-    /// <summary>
-    /// StopCoroutine is handed a freshly created enumerator rather than the one that StartCoroutine
-    /// received.
-    /// </summary>
     public void Stopfloor(int i)
     {
-        playmodetime = Playtime(i);
-        StopCoroutine(playmodetime);
+        // A floor that never opened has none.
+        if (floorplaytime[i] != null)
+        {
+            StopCoroutine(floorplaytime[i]);
+        }
     }
 
     /// <summary>

@@ -310,7 +310,8 @@ public class ScreenPick : MonoBehaviour
             }
 
             floorinfo.playmodetime = floorinfo.Playtime(makingfloor);
-            StartCoroutine(floorinfo.playmodetime);
+            floorinfo.floorplaytime[makingfloor] = floorinfo.playmodetime;
+            floorinfo.StartCoroutine(floorinfo.playmodetime);
             floorinfo.taketime = floorinfo.Takingtime(makingfloor);
             StartCoroutine(floorinfo.taketime);
 
