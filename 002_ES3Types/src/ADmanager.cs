@@ -129,6 +129,11 @@ public class ADmanager : MonoBehaviour {
                 string adUnitId = "unexpected_platform";
 #endif
 
+        // The check loop asks again after a failed load, so the earlier view goes first.
+        if (bannerView != null)
+        {
+            bannerView.Destroy();
+        }
         bannerView= new BannerView(adUnitId, AdSize.SmartBanner, AdPosition.Bottom);
        
         bannerView.OnAdLoaded += HandleOnAdLoaded;

@@ -58,7 +58,7 @@ public class Info : MonoBehaviour
     private Levelupcon conpop;
 
     /// <summary>
-    /// Reading clamps the stored value to at most 1. Lower values are returned unchanged.
+    /// Reading and writing clamp the stored value to at most 1. Lower values are kept unchanged.
     /// </summary>
     public float Satisfaction
     {
@@ -72,6 +72,7 @@ public class Info : MonoBehaviour
         }
         set
         {
+            satisfaction = value;
             if (satisfaction > 1)
             {
                 satisfaction = 1;

@@ -95,10 +95,10 @@ public class ReMovie : MonoBehaviour
         sortnum = 0;
 
         // Opens on the last page. A count of 13 gives 13/6+1 = 3, and a count of 12 gives 3 and
-        // then 2. A count of 0 gives page 0.
+        // then 2. A count of 0 stays on page 1.
         pagenum = floorinfo.onlyplusmoviecount / 6 + 1;
 
-        if(floorinfo.onlyplusmoviecount % 6 == 0)
+        if(floorinfo.onlyplusmoviecount % 6 == 0 && pagenum > 1)
         {
             pagenum--;
         }

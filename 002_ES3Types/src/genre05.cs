@@ -78,16 +78,14 @@ public class Genre05 : MonoBehaviour
             {
                 Mainobject01.SetActive(true);
                 Mainobject01.transform.localScale = new Vector3(0.5f, 0.5f, 1f);
-                // new Quaternion(0, 0, 0, 0) is an all-zero quaternion, not the identity rotation;
-                // the Lerp below moves away from it.
-                Mainobject01.transform.rotation = new Quaternion(0, 0, 0, 0);
+                Mainobject01.transform.rotation = Quaternion.identity;
             }
 
             if (whoshow2 < 4)
             {
                 Mainobject02.SetActive(true);
                 Mainobject02.transform.localScale = new Vector3(1, 1, 1);
-                Mainobject02.transform.rotation = new Quaternion(0, 0, 0, 0);
+                Mainobject02.transform.rotation = Quaternion.identity;
             }
 
 

@@ -57,6 +57,7 @@ namespace GoogleMobileAds.Api
         public BannerView(string adUnitId, AdSize size, AdPosition position) { }
         public void LoadAd(AdRequest request) => OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "No fill" });
         public void Hide() { }
+        public void Destroy() { }
     }
 
     public class RewardBasedVideoAd
