@@ -34,10 +34,10 @@ public class RewardTests : FromStart
         Assert.Equal(0, property.dticketcoin);
         Assert.Equal(1, Part<Timer>("Timer").day);
 
-        double kept = property.coin - property.dticketcoin - property.dpopcorncoin - property.dtipcoin - property.dadcoin + property.drefundcoin;
+        double kept = Kept(property);
         Player.Run("DailyresultPOP SetActive false");                  // shown again: the day's wages are not paid twice
         Player.Run("DailyresultPOP SetActive true");
-        Assert.Equal(kept, property.coin - property.dticketcoin - property.dpopcorncoin - property.dtipcoin - property.dadcoin + property.drefundcoin, 3);
+        Assert.Equal(kept, Kept(property), 3);
     }
 
     [Fact]

@@ -31,6 +31,10 @@ public abstract class FromStart
 
     protected static T Part<T>(string obj) => Player.Find(obj).GetComponent<T>();
 
+    /// <summary>Coins less the day's recorded takings: it moves only when coins change unrecorded (wages, purchases).</summary>
+    protected static double Kept(Property property) =>
+        property.coin - property.dticketcoin - property.dpopcorncoin - property.dtipcoin - property.dadcoin + property.drefundcoin;
+
     /// <summary>Runs the game until what the SDK's callbacks (on other threads) bring has arrived.</summary>
     protected static void WaitFor(Func<bool> done)
     {

@@ -60,10 +60,10 @@ public class UpgradeTests : FromStart
         Player.Run("MyItemPop AllChoice 2");
         Assert.True(Part<Consetting>("Set").conskill[4]);
         var property = Part<Property>("PropertyManager");
-        double snacks = property.dpopcorncoin, kept = property.coin - property.dticketcoin - property.dpopcorncoin - property.dtipcoin - property.dadcoin + property.drefundcoin;
+        double snacks = property.dpopcorncoin, kept = Kept(property);
         Player.Wait(60);
         Assert.True(property.dpopcorncoin > snacks);
-        Assert.Equal(kept, property.coin - property.dticketcoin - property.dpopcorncoin - property.dtipcoin - property.dadcoin + property.drefundcoin, 3);
+        Assert.Equal(kept, Kept(property), 3);
     }
 
     [Fact]
