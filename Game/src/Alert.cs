@@ -31,18 +31,14 @@ public class Alert : MonoBehaviour
     /// </summary>
     public IEnumerator FadeCanvasGroup(CanvasGroup cg, float start, float end, float lerpTime)
     {
-        float _timeStartedLerping = Time.time;
-        float timeSinceStarted = Time.time - _timeStartedLerping;
-        float percentageComplete = timeSinceStarted / lerpTime;
+        float timeStartedLerping = Time.time;
 
         while (true)
         {
-            timeSinceStarted = Time.time - _timeStartedLerping;
-            percentageComplete = timeSinceStarted / lerpTime;
+            float timeSinceStarted = Time.time - timeStartedLerping;
+            float percentageComplete = timeSinceStarted / lerpTime;
 
-            float currentValue = Mathf.Lerp(start, end, percentageComplete);
-
-            cg.alpha = currentValue;
+            cg.alpha = Mathf.Lerp(start, end, percentageComplete);
 
             if (percentageComplete >= 1)
             {

@@ -14,10 +14,9 @@ public class CanvasSizeCheck : MonoBehaviour
         // 0.
         if (screenratio > 1.8)
         {
-            float y = (screenratio - 1.8f) * 0.5f;
-            float x = (screenratio - 1.8f) * 0.5f;
+            float shrink = (screenratio - 1.8f) * 0.5f;
 
-            this.transform.localScale = new Vector3(1-y, 1-x, 0);
+            this.transform.localScale = new Vector3(1-shrink, 1-shrink, 0);
         }
         else
         {

@@ -9,10 +9,10 @@ public class Close1 : MonoBehaviour
     /// </summary>
     private void OnEnable()
     {
-        StartCoroutine(Sec3());
+        StartCoroutine(Closing());
     }
 
-    IEnumerator Sec3()
+    IEnumerator Closing()
     {
         yield return new WaitForSeconds(1);
         gameObject.SetActive(false);

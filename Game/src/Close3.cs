@@ -9,10 +9,10 @@ public class Close3 : MonoBehaviour
     /// </summary>
     private void OnEnable()
     {
-        StartCoroutine(Sec3());
+        StartCoroutine(Closing());
     }
 
-    IEnumerator Sec3()
+    IEnumerator Closing()
     {
         yield return new WaitForSeconds(5);
         gameObject.SetActive(false);

@@ -47,7 +47,7 @@ public class Couponpop : MonoBehaviour
                 // The first uuid group gets the basic bundle, the second gets it twice, the third
                 // 5 gems; 124, 125 and 126 give 50000 coins, 100 gems or 100 energy. Any other
                 // uuid grants nothing and shows no alert.
-                string itemuuid = (json["uuid"]).ToString();
+                string itemuuid = json["uuid"].ToString();
 
                 if(itemuuid =="98" || itemuuid == "99" || itemuuid == "100" || itemuuid == "101" || itemuuid == "112" || itemuuid == "116" || itemuuid == "117")
                 {

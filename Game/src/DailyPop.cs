@@ -140,7 +140,7 @@ public class DailyPop : MonoBehaviour
         {
             b8.interactable = true;
         }
-        else if (itemfun.i8)
+        else
         {
             b8.interactable = false;
         }
@@ -166,8 +166,8 @@ public class DailyPop : MonoBehaviour
             if (networkm.every10mstamp != 0 && itemfun.i8)
             {
                 TimeSpan timeSpan = DateTime.Parse(Backend.Utils.GetServerTime().GetReturnValuetoJSON()["utcTime"].ToString()) - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).ToLocalTime();
-                int nowstamo = (int)timeSpan.TotalSeconds;
-                float remainseconds = 300 - (nowstamo - networkm.every10mstamp);
+                int nowstamp = (int)timeSpan.TotalSeconds;
+                float remainseconds = 300 - (nowstamp - networkm.every10mstamp);
                 double remainminute = Math.Truncate(remainseconds / 60);
                 double remainsecond = Math.Truncate(remainseconds % 60);
 

@@ -689,7 +689,6 @@ public class FloorCheck : MonoBehaviour
     /// </summary>
     public void Titlecheck()
     {
-        int changedtitle = floorcontroller.fdataMap[myfloor].moviecode;
         TitleGUI = Title.GetComponent<TMPro.TextMeshProUGUI>();
         TitleGUI.text = floorcontroller.fdataMap[myfloor].title+" / 인기도 : "+floorcontroller.fdataMap[myfloor].power1;
     }

@@ -36,7 +36,7 @@ public class Floorleftgraph : MonoBehaviour
                 // both floors against twice its own capacity. For example, 6+4 out of 10*2 gives
                 // 0.5.
                 proclean = Mathf.Clamp01(floorinfo.popcorn[myfloor - 1] / 10.0f);
-                proinpeople = Mathf.Clamp01((floorinfo.inpeople[myfloor] + floorinfo.inpeople[myfloor - 1]) / (float)(floorinfo.maxinpeople[myfloor] * 2.0f));
+                proinpeople = Mathf.Clamp01((floorinfo.inpeople[myfloor] + floorinfo.inpeople[myfloor - 1]) / (floorinfo.maxinpeople[myfloor] * 2.0f));
             }
             else
             {

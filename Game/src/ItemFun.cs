@@ -381,18 +381,18 @@ public class ItemFun : MonoBehaviour
         // is moved to 0.1 to count as running.
         if(starttime1==0)starttime1=0.1f;
         boxset.boxskill[1] = true;
-        while ((float)starttime1 + itemtime1 > itemtime)
+        while (starttime1 + itemtime1 > itemtime)
         {
             // Example: a boost started at 10 and lasting 300 has 175 seconds left at 135, shown as
             // 02:55.
-            float lefttime = (float)starttime1 + itemtime1 - itemtime;
-            double minute = Math.Truncate((double)(lefttime / 60));
-            double sec = Math.Truncate((double)(lefttime%60));
+            float lefttime = starttime1 + itemtime1 - itemtime;
+            double minute = Math.Truncate(lefttime / 60);
+            double sec = Math.Truncate(lefttime % 60);
             if(sec == 60) { sec = 0;}
             
             topitem1.MyPosition();
             // The fill drains from 1 to 0 over the boost length.
-            itopitem1.fillAmount = 1-((itemtime - (float)starttime1) / itemtime1);
+            itopitem1.fillAmount = 1-((itemtime - starttime1) / itemtime1);
             time1.text = String.Format("{0:00}", minute) + ":" + String.Format("{0:00}", sec);
             // The countdown refreshes twice a second.
             yield return new WaitForSeconds(0.5f);
@@ -415,15 +415,15 @@ public class ItemFun : MonoBehaviour
         itemtimeon = true;
         boxset.boxskill[2] = true;
         if (starttime2 == 0) starttime2 = 0.1f;
-        while ((float)starttime2 + itemtime2 > itemtime)
+        while (starttime2 + itemtime2 > itemtime)
         {
-            float lefttime = (float)starttime2 + itemtime2 - itemtime;
-            double minute = Math.Truncate((double)(lefttime / 60));
-            double sec = Math.Truncate((double)(lefttime % 60));
+            float lefttime = starttime2 + itemtime2 - itemtime;
+            double minute = Math.Truncate(lefttime / 60);
+            double sec = Math.Truncate(lefttime % 60);
             if (sec == 60) { sec = 0; }
             
             topitem2.MyPosition();
-            itopitem2.fillAmount = 1 - ((itemtime - (float)starttime2) / itemtime2);
+            itopitem2.fillAmount = 1 - ((itemtime - starttime2) / itemtime2);
             time2.text = String.Format("{0:00}", minute) + ":" + String.Format("{0:00}", sec);
             yield return new WaitForSeconds(0.5f);
         }
@@ -448,15 +448,15 @@ public class ItemFun : MonoBehaviour
         Pmusic.SetActive(true);
         totalcus.walkingspeed = 3;
         if (starttime3 == 0) starttime3 = 0.1f;
-        while ((float)starttime3 + itemtime3 > itemtime)
+        while (starttime3 + itemtime3 > itemtime)
         {
-            float lefttime = (float)starttime3 + itemtime3 - itemtime;
-            double minute = Math.Truncate((double)(lefttime / 60));
-            double sec = Math.Truncate((double)(lefttime % 60));
+            float lefttime = starttime3 + itemtime3 - itemtime;
+            double minute = Math.Truncate(lefttime / 60);
+            double sec = Math.Truncate(lefttime % 60);
             if (sec == 60) { sec = 0; }
             
             topitem3.MyPosition();
-            itopitem3.fillAmount = 1 - ((itemtime - (float)starttime3) / itemtime3);
+            itopitem3.fillAmount = 1 - ((itemtime - starttime3) / itemtime3);
             time3.text = String.Format("{0:00}", minute) + ":" + String.Format("{0:00}", sec);
             yield return new WaitForSeconds(0.5f);
         }
@@ -479,15 +479,15 @@ public class ItemFun : MonoBehaviour
         itemtimeon = true;
         boxset.boxskill[4] = true;
         if (starttime4 == 0) starttime4 = 0.1f;
-        while ((float)starttime4 + itemtime4 > itemtime)
+        while (starttime4 + itemtime4 > itemtime)
         {
-            float lefttime = (float)starttime4 + itemtime4 - itemtime;
-            double minute = Math.Truncate((double)(lefttime / 60));
-            double sec = Math.Truncate((double)(lefttime % 60));
+            float lefttime = starttime4 + itemtime4 - itemtime;
+            double minute = Math.Truncate(lefttime / 60);
+            double sec = Math.Truncate(lefttime % 60);
             if (sec == 60) { sec = 0; }
             
             topitem4.MyPosition();
-            itopitem4.fillAmount = 1 - ((itemtime - (float)starttime4) / itemtime4);
+            itopitem4.fillAmount = 1 - ((itemtime - starttime4) / itemtime4);
             time4.text = String.Format("{0:00}", minute) + ":" + String.Format("{0:00}", sec);
             yield return new WaitForSeconds(0.5f);
         }
@@ -508,15 +508,15 @@ public class ItemFun : MonoBehaviour
         itemtimeon = true;
         conset.conskill[1] = true;
         if (starttime5 == 0) starttime5 = 0.1f;
-        while ((float)starttime5 + itemtime5 > itemtime)
+        while (starttime5 + itemtime5 > itemtime)
         {
-            float lefttime = (float)starttime5 + itemtime5 - itemtime;
-            double minute = Math.Truncate((double)(lefttime / 60));
-            double sec = Math.Truncate((double)(lefttime % 60));
+            float lefttime = starttime5 + itemtime5 - itemtime;
+            double minute = Math.Truncate(lefttime / 60);
+            double sec = Math.Truncate(lefttime % 60);
             if (sec == 60) { sec = 0; }
             
             topitem5.MyPosition();
-            itopitem5.fillAmount = 1 - ((itemtime - (float)starttime5) / itemtime5);
+            itopitem5.fillAmount = 1 - ((itemtime - starttime5) / itemtime5);
             time5.text = String.Format("{0:00}", minute) + ":" + String.Format("{0:00}", sec);
             yield return new WaitForSeconds(0.5f);
         }
@@ -536,15 +536,15 @@ public class ItemFun : MonoBehaviour
         itemtimeon = true;
         conset.conskill[2] = true;
         if (starttime6 == 0) starttime6 = 0.1f;
-        while ((float)starttime6 + itemtime6 > itemtime)
+        while (starttime6 + itemtime6 > itemtime)
         {
-            float lefttime = (float)starttime6 + itemtime6 - itemtime;
-            double minute = Math.Truncate((double)(lefttime / 60));
-            double sec = Math.Truncate((double)(lefttime % 60));
+            float lefttime = starttime6 + itemtime6 - itemtime;
+            double minute = Math.Truncate(lefttime / 60);
+            double sec = Math.Truncate(lefttime % 60);
             if (sec == 60) { sec = 0; }
 
             topitem6.MyPosition();
-            itopitem6.fillAmount = 1 - ((itemtime - (float)starttime6) / itemtime6);
+            itopitem6.fillAmount = 1 - ((itemtime - starttime6) / itemtime6);
             time6.text = String.Format("{0:00}", minute) + ":" + String.Format("{0:00}", sec);
             yield return new WaitForSeconds(0.5f);
         }
@@ -564,15 +564,15 @@ public class ItemFun : MonoBehaviour
         itemtimeon = true;
         conset.conskill[3] = true;
         if (starttime7 == 0) starttime7 = 0.1f;
-        while ((float)starttime7 + itemtime7 > itemtime)
+        while (starttime7 + itemtime7 > itemtime)
         {
-            float lefttime = (float)starttime7 + itemtime7 - itemtime;
-            double minute = Math.Truncate((double)(lefttime / 60));
-            double sec = Math.Truncate((double)(lefttime % 60));
+            float lefttime = starttime7 + itemtime7 - itemtime;
+            double minute = Math.Truncate(lefttime / 60);
+            double sec = Math.Truncate(lefttime % 60);
             if (sec == 60) { sec = 0; }
 
             topitem7.MyPosition();
-            itopitem7.fillAmount = 1 - ((itemtime - (float)starttime7) / itemtime7);
+            itopitem7.fillAmount = 1 - ((itemtime - starttime7) / itemtime7);
             time7.text = String.Format("{0:00}", minute) + ":" + String.Format("{0:00}", sec);
             yield return new WaitForSeconds(0.5f);
         }
@@ -592,15 +592,15 @@ public class ItemFun : MonoBehaviour
         itemtimeon = true;
         conset.conskill[4] = true;
         if (starttime8 == 0) starttime8 = 0.1f;
-        while ((float)starttime8 + itemtime8 > itemtime)
+        while (starttime8 + itemtime8 > itemtime)
         {
-            float lefttime = (float)starttime8 + itemtime8 - itemtime;
-            double minute = Math.Truncate((double)(lefttime / 60));
-            double sec = Math.Truncate((double)(lefttime % 60));
+            float lefttime = starttime8 + itemtime8 - itemtime;
+            double minute = Math.Truncate(lefttime / 60);
+            double sec = Math.Truncate(lefttime % 60);
             if (sec == 60) { sec = 0; }
 
             topitem8.MyPosition();
-            itopitem8.fillAmount = 1 - ((itemtime - (float)starttime8) / itemtime8);
+            itopitem8.fillAmount = 1 - ((itemtime - starttime8) / itemtime8);
             time8.text = String.Format("{0:00}", minute) + ":" + String.Format("{0:00}", sec);
             yield return new WaitForSeconds(0.5f);
         }

@@ -156,7 +156,7 @@ public class LevelM : MonoBehaviour
             }
 
             //프로그레스바 갱신
-            progress.value = (float)mylevelpoint/ (float)(mylevel*100);
+            progress.value = (float)mylevelpoint/ (mylevel*100);
             yield return new WaitForSeconds(1f);
         }
     }

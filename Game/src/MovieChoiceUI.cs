@@ -56,7 +56,7 @@ public class MovieChoiceUI : MonoBehaviour
             if (shown)
             {
                 titles[k - 1].text = floorcontroller.predata[sortnum + k].title;
-                powers[k - 1].text = ((float)floorcontroller.predata[sortnum + k].power1).ToString("F0");
+                powers[k - 1].text = floorcontroller.predata[sortnum + k].power1.ToString("F0");
                 nos[k - 1].text = (sortnum + k).ToString();
             }
         }

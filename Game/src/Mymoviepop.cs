@@ -74,7 +74,7 @@ public class Mymoviepop : MonoBehaviour
                 title1.text = floorcontroller.totalmovie[1 + sortnum].title.ToString();
             }
             // power1 is cast to float and formatted with F0, so it shows rounded with no decimals.
-            power1.text = string.Format("{0:F0}", (float)floorcontroller.totalmovie[1 + sortnum].power1);
+            power1.text = string.Format("{0:F0}", floorcontroller.totalmovie[1 + sortnum].power1);
             no1.text = (sortnum + 1).ToString();
         }
         // Slot k is shown only if totalmovienum exceeds (pagenum-1)*6+k-1; with 14 titles, page 3
@@ -87,7 +87,7 @@ public class Mymoviepop : MonoBehaviour
                 Slot2btn.interactable = true;
                 title2.text = floorcontroller.totalmovie[2 + sortnum].title.ToString();
             }
-            power2.text = string.Format("{0:F0}", (float)floorcontroller.totalmovie[2 + sortnum].power1);
+            power2.text = string.Format("{0:F0}", floorcontroller.totalmovie[2 + sortnum].power1);
             no2.text = (sortnum + 2).ToString();
         }
         else
@@ -102,7 +102,7 @@ public class Mymoviepop : MonoBehaviour
                 Slot3btn.interactable = true;
                 title3.text = floorcontroller.totalmovie[3 + sortnum].title.ToString();
             }
-            power3.text = string.Format("{0:F0}", (float)floorcontroller.totalmovie[3 + sortnum].power1);
+            power3.text = string.Format("{0:F0}", floorcontroller.totalmovie[3 + sortnum].power1);
             no3.text = (sortnum + 3).ToString();
         }
         else
@@ -117,7 +117,7 @@ public class Mymoviepop : MonoBehaviour
                 Slot4btn.interactable = true;
                 title4.text = floorcontroller.totalmovie[4 + sortnum].title.ToString();
             }
-            power4.text = string.Format("{0:F0}", (float)floorcontroller.totalmovie[4 + sortnum].power1);
+            power4.text = string.Format("{0:F0}", floorcontroller.totalmovie[4 + sortnum].power1);
             no4.text = (sortnum + 4).ToString();
         }
         else
@@ -132,7 +132,7 @@ public class Mymoviepop : MonoBehaviour
                 Slot5btn.interactable = true;
                 title5.text = floorcontroller.totalmovie[5 + sortnum].title.ToString();
             }
-            power5.text = string.Format("{0:F0}", (float)floorcontroller.totalmovie[5 + sortnum].power1);
+            power5.text = string.Format("{0:F0}", floorcontroller.totalmovie[5 + sortnum].power1);
             no5.text = (sortnum + 5).ToString();
         }
         else
@@ -147,7 +147,7 @@ public class Mymoviepop : MonoBehaviour
                 Slot6btn.interactable = true;
                 title6.text = floorcontroller.totalmovie[6 + sortnum].title.ToString();
             }
-            power6.text = string.Format("{0:F0}", (float)floorcontroller.totalmovie[6 + sortnum].power1);
+            power6.text = string.Format("{0:F0}", floorcontroller.totalmovie[6 + sortnum].power1);
             no6.text = (sortnum + 6).ToString();
         }
         else

@@ -121,7 +121,7 @@ public class ReMovie : MonoBehaviour
         {
             Slot1.gameObject.SetActive(true);
             title1.text = floorcontroller.knownmovie[1 + sortnum].title.ToString();
-            power1.text = ((float)floorcontroller.knownmovie[1+sortnum].power1).ToString("F0");
+            power1.text = floorcontroller.knownmovie[1+sortnum].power1.ToString("F0");
             no1.text = (sortnum+1).ToString();
         }
         else
@@ -133,7 +133,7 @@ public class ReMovie : MonoBehaviour
         {
             Slot2.gameObject.SetActive(true);
             title2.text = floorcontroller.knownmovie[2 + sortnum].title.ToString();
-            power2.text = ((float)floorcontroller.knownmovie[2 + sortnum].power1).ToString("F0");
+            power2.text = floorcontroller.knownmovie[2 + sortnum].power1.ToString("F0");
             no2.text = (sortnum + 2).ToString();
         }
         else
@@ -145,7 +145,7 @@ public class ReMovie : MonoBehaviour
         {
             Slot3.gameObject.SetActive(true);
             title3.text = floorcontroller.knownmovie[3 + sortnum].title.ToString();
-            power3.text = ((float)floorcontroller.knownmovie[3 + sortnum].power1).ToString("F0");
+            power3.text = floorcontroller.knownmovie[3 + sortnum].power1.ToString("F0");
             no3.text = (sortnum + 3).ToString();
         }
         else
@@ -157,7 +157,7 @@ public class ReMovie : MonoBehaviour
         {
             Slot4.gameObject.SetActive(true);
             title4.text = floorcontroller.knownmovie[4 + sortnum].title.ToString();
-            power4.text = ((float)floorcontroller.knownmovie[4 + sortnum].power1).ToString("F0");
+            power4.text = floorcontroller.knownmovie[4 + sortnum].power1.ToString("F0");
             no4.text = (sortnum + 4).ToString();
         }
         else
@@ -169,7 +169,7 @@ public class ReMovie : MonoBehaviour
         {
             Slot5.gameObject.SetActive(true);
             title5.text = floorcontroller.knownmovie[5+sortnum].title.ToString();
-            power5.text = ((float)floorcontroller.knownmovie[5 + sortnum].power1).ToString("F0");
+            power5.text = floorcontroller.knownmovie[5 + sortnum].power1.ToString("F0");
             no5.text = (sortnum + 5).ToString();
         }
         else
@@ -181,7 +181,7 @@ public class ReMovie : MonoBehaviour
         {
             Slot6.gameObject.SetActive(true);
             title6.text = floorcontroller.knownmovie[6+sortnum].title.ToString();
-            power6.text = ((float)floorcontroller.knownmovie[6 + sortnum].power1).ToString("F0");
+            power6.text = floorcontroller.knownmovie[6 + sortnum].power1.ToString("F0");
             no6.text = (sortnum + 6).ToString();
         }
         else

@@ -44,7 +44,7 @@ public class Shutter : MonoBehaviour
     private int remaintime;
     private int min;
     private int sec;
-    private IEnumerator coroutine2;
+    private IEnumerator textchange;
 
     void Awake()
     {
@@ -55,14 +55,14 @@ public class Shutter : MonoBehaviour
         buildingInfo = Buildinginfo.GetComponent<BuildingInfo>();
         buildingcontroller = Buildinginfo.GetComponent<BuildingController>();
         property = PropertyManager.GetComponent<Property>();
-        coroutine2 = TextChange();
+        textchange = TextChange();
         InfoUpdate();
         if(buildingInfo.buildingcheck)
         {
             Mode1.SetActive(false);
             Mode2.SetActive(true);
             StartCoroutine("Building");
-            StartCoroutine(coroutine2);
+            StartCoroutine(textchange);
 
             System.TimeSpan differenceInTime = (System.DateTime.Parse(BackEnd.Backend.Utils.GetServerTime().GetReturnValuetoJSON()["utcTime"].ToString())
     - new System.DateTime(1970, 1, 1, 0, 0, 0, 0).ToLocalTime()); //현재시간 Unix time (UTC)로 받기
@@ -70,9 +70,7 @@ public class Shutter : MonoBehaviour
             int utctime = (int)differenceInTime.TotalSeconds;
 
 
-            int pasttime = 0;
-
-            pasttime += utctime - buildingInfo.servertimestamp; //현재시간 - 건축 시작시 시간
+            int pasttime = utctime - buildingInfo.servertimestamp; //현재시간 - 건축 시작시 시간
 
             if(pasttime > time - buildingInfo.gotime)
             {
@@ -93,12 +91,12 @@ public class Shutter : MonoBehaviour
         buildingInfo.notyetfloor += 1;
         buildingcontroller.nextshuttery = -0.47f + buildingcontroller.floorspace * (buildingInfo.currentfloor + 1);
 
-        GameObject local3 = Instantiate(Prefab, new Vector3(0, 0, 0), Quaternion.identity);
+        GameObject floor = Instantiate(Prefab, new Vector3(0, 0, 0), Quaternion.identity);
 
-        local3.transform.parent = Parent.transform;
+        floor.transform.parent = Parent.transform;
 
         
-        local3.transform.localPosition = new Vector3(buildingcontroller.nextshutterx, buildingcontroller.nextshuttery,0);
+        floor.transform.localPosition = new Vector3(buildingcontroller.nextshutterx, buildingcontroller.nextshuttery,0);
 
         floorinfo.Floorset(buildingInfo.currentfloor);
         NextFloor();
@@ -148,14 +146,14 @@ public class Shutter : MonoBehaviour
             Time1GUI.text = string.Format("{0:00}", min)+ " : "+ string.Format("{0:00}", sec);
 
 
-            int temppae = Convert.ToInt32(buildingdata[buildingInfo.currentfloor]["price"]);
-            if(temppae < 10000)
+            int cost = Convert.ToInt32(buildingdata[buildingInfo.currentfloor]["price"]);
+            if(cost < 10000)
             {
-                PriceGUI.text = temppae + "만";
+                PriceGUI.text = cost + "만";
             }
             else
             {
-                PriceGUI.text = string.Format("{0:F2}", (temppae * 0.0001)) + "억";
+                PriceGUI.text = string.Format("{0:F2}", cost * 0.0001) + "억";
             }
 
             EnergyGUI.text = buildingdata[buildingInfo.currentfloor]["energy"].ToString();
@@ -165,7 +163,6 @@ public class Shutter : MonoBehaviour
                 IndicatorGUI.text = Convert.ToInt32((Convert.ToSingle(buildingInfo.gotime) / Convert.ToSingle(time)) * 100).ToString() + "%";
                 Container.GetComponent<HorizontalProgressBar>().Value = Convert.ToSingle(buildingInfo.gotime) / Convert.ToSingle(time);
                 Time2GUI.text = string.Format("{0:00}", ((time - buildingInfo.gotime) / 60)) + " : " + string.Format("{0:00}", ((time - buildingInfo.gotime) % 60));
-                string.Format("{0:00}", ((time - buildingInfo.gotime) / 60).ToString());
             }
            
 
@@ -187,7 +184,7 @@ public class Shutter : MonoBehaviour
             Mode1.SetActive(false);
             Mode2.SetActive(true);
             StartCoroutine("Building");
-            StartCoroutine(coroutine2);
+            StartCoroutine(textchange);
             System.TimeSpan differenceInTime = (System.DateTime.Parse(BackEnd.Backend.Utils.GetServerTime().GetReturnValuetoJSON()["utcTime"].ToString())
         - new System.DateTime(1970, 1, 1, 0, 0, 0, 0).ToLocalTime()); //현재시간 Unix time (UTC)로 받기
 
@@ -226,7 +223,7 @@ public class Shutter : MonoBehaviour
         buildingInfo.gotime = 0;
         Container.GetComponent<HorizontalProgressBar>().Value = 0;
         yield return new WaitForSeconds(0.3f);
-        StopCoroutine(coroutine2);
+        StopCoroutine(textchange);
         Buildsound.GetComponent<AudioSource>().Play();
         MakeShutter();
         Mode1.SetActive(true);

@@ -80,7 +80,7 @@ public class Timer : MonoBehaviour
         // hour and hourcheck stay in step.
         if (second > 59.9f)
         {
-            checksecond = 0f; ;
+            checksecond = 0f;
             second = 0f;
             hourcheck = 0f;
             hour += 1;
@@ -153,24 +153,24 @@ public class Timer : MonoBehaviour
         
             while (true)
             {
-                int Check1 = 0;
-                int Check2 = 0;
+                int finishedfloors = 0;
+                int idlefloors = 0;
 
                 for (int A = 2; A < buildinginfo.currentfloor + 1; A++)
                 {                
                     if (floorinfo.playmode[A] == 5)
                     {
-                        Check1 += 1;
+                        finishedfloors += 1;
                     }
                     if (floorinfo.playmode[A] == 0)
                     {
-                        Check2 += 1;
+                        idlefloors += 1;
                     }                 
                 }
                 // Floors are indexed from 2 to currentfloor, so there are currentfloor - 1 of
                 // them. The day ends early only when every floor is finished (5) or idle (0) and
                 // at least one finished. With currentfloor 4: 2 finished + 1 idle + 1 == 4.
-                if (Check1 + Check2 + 1 == buildinginfo.currentfloor && Check1 > 0)
+                if (finishedfloors + idlefloors + 1 == buildinginfo.currentfloor && finishedfloors > 0)
                 {
                     DailyresultPOP.GetComponent<Dailyresult>().payday = true;
                     DailyresultPOP.SetActive(true);

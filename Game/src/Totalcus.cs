@@ -468,18 +468,18 @@ public class Totalcus : MonoBehaviour
                         // Snack revenue is priceoption / 100 times a factor by food: 1 gives 0.5,
                         // 2 gives 0.2, 3 gives 1, 4 gives 0.8. At priceoption 150, food 1 earns
                         // 0.75.
-                        double ff = coninfo.priceoption * 0.01;
+                        double snackprice = coninfo.priceoption * 0.01;
                         if (food[z] == 1)
-                        { ff = ff * 0.5; }
+                        { snackprice = snackprice * 0.5; }
                         else if (food[z] == 2)
-                        { ff = ff * 0.2; }
+                        { snackprice = snackprice * 0.2; }
                         else if (food[z] == 3)
-                        { ff = ff * 1; }
+                        { snackprice = snackprice * 1; }
                         else if (food[z] == 4)
-                        { ff = ff * 0.8; }
+                        { snackprice = snackprice * 0.8; }
 
-                        property.Pluscoin(ff);
-                        property.dpopcorncoin += ff;
+                        property.Pluscoin(snackprice);
+                        property.dpopcorncoin += snackprice;
                         Moneysound.GetComponent<AudioSource>().Play();
 
                         mm[z] = true;
@@ -554,18 +554,18 @@ public class Totalcus : MonoBehaviour
                         coninfo.totaldone++;
                         coninfo.want = false;
                         coninfo.done = false;
-                        double ff = coninfo.priceoption * 0.01;
+                        double snackprice = coninfo.priceoption * 0.01;
                         if (food[z] == 1)
-                        { ff = ff * 0.5; }
+                        { snackprice = snackprice * 0.5; }
                         else if (food[z] == 2)
-                        { ff = ff * 0.2; }
+                        { snackprice = snackprice * 0.2; }
                         else if (food[z] == 3)
-                        { ff = ff * 1; }
+                        { snackprice = snackprice * 1; }
                         else if (food[z] == 4)
-                        { ff = ff * 0.8; }
+                        { snackprice = snackprice * 0.8; }
 
-                        property.Pluscoin(ff);
-                        property.dpopcorncoin += ff;
+                        property.Pluscoin(snackprice);
+                        property.dpopcorncoin += snackprice;
                         Moneysound.GetComponent<AudioSource>().Play();
 
                         mm[z] = true;
@@ -724,22 +724,22 @@ public class Totalcus : MonoBehaviour
                         {
                             // Int ranges exclude the upper bound, so the default line is 19–21.
                             // With a 1 in 2 chance it is replaced by a line for the screen type.
-                            int rr = UnityEngine.Random.Range(19, 22);
+                            int voiceline = UnityEngine.Random.Range(19, 22);
                             if (UnityEngine.Random.Range(0, 2) == 0)
                             {
                                 if (floorinfo.screentype[headingfloor[z]] == 2)
-                                {rr = UnityEngine.Random.Range(22, 24);}
+                                {voiceline = UnityEngine.Random.Range(22, 24);}
                                 else if (floorinfo.screentype[headingfloor[z]] == 3)
-                                { rr = UnityEngine.Random.Range(24, 26); }
+                                { voiceline = UnityEngine.Random.Range(24, 26); }
                                 else if (floorinfo.screentype[headingfloor[z]] == 4)
-                                { rr = UnityEngine.Random.Range(26, 28); }
+                                { voiceline = UnityEngine.Random.Range(26, 28); }
                                 else if (floorinfo.screentype[headingfloor[z]] == 5)
-                                { rr = UnityEngine.Random.Range(28, 30); }
+                                { voiceline = UnityEngine.Random.Range(28, 30); }
                                 else if (floorinfo.screentype[headingfloor[z]] == 6 || floorinfo.screentype[headingfloor[z]] == 7)
-                                { rr = UnityEngine.Random.Range(30, 34); }
+                                { voiceline = UnityEngine.Random.Range(30, 34); }
                             }
                             mm[z] = true;
-                            mmnum[z] = rr;
+                            mmnum[z] = voiceline;
                         }
 
                         // Paired screens seat visitors 1.5 further along.
@@ -807,29 +807,29 @@ public class Totalcus : MonoBehaviour
                             // The tip multiplier comes from the film's power1: below 40 gives 1,
                             // 40–49 gives 2, 50–69 gives 3, 70–89 gives 4, and 90 or more gives 5.
                             // With power1 75 the tip is four base tickets.
-                            int aa = floorcontroller.fdataMap[headingfloor[z]].power1;
-                            if (aa < 40)
+                            int tiprate = floorcontroller.fdataMap[headingfloor[z]].power1;
+                            if (tiprate < 40)
                             {
-                                aa = 1;
+                                tiprate = 1;
                             }
-                            else if (aa < 50)
+                            else if (tiprate < 50)
                             {
-                                aa = 2;
+                                tiprate = 2;
                             }
-                            else if (aa < 70)
+                            else if (tiprate < 70)
                             {
-                                aa = 3;
+                                tiprate = 3;
                             }
-                            else if (aa < 90)
+                            else if (tiprate < 90)
                             {
-                                aa = 4;
+                                tiprate = 4;
                             }
-                            else { aa = 5; }
+                            else { tiprate = 5; }
 
 
-                            property.dtipcoin = property.dtipcoin + boxinfo.price * (boxinfo.priceoption * 0.01) * aa;
+                            property.dtipcoin = property.dtipcoin + boxinfo.price * (boxinfo.priceoption * 0.01) * tiprate;
                             // This tip adds to coin directly rather than through Pluscoin.
-                            property.coin += boxinfo.price * (boxinfo.priceoption * 0.01) * aa;
+                            property.coin += boxinfo.price * (boxinfo.priceoption * 0.01) * tiprate;
                             Moneysound.GetComponent<AudioSource>().Play();
                         }
                         if (myscreentype[z] == 7)
@@ -857,19 +857,19 @@ public class Totalcus : MonoBehaviour
                     // screen-type multipliers as the sale, but not the boxskill[2] doubling.
                     if (headingx[z] < 15)
                     {
-                        int ff = floorinfo.screentype[headingfloor[z]];
+                        int screentype = floorinfo.screentype[headingfloor[z]];
                         double a = boxinfo.price * (boxinfo.priceoption * 0.01);
-                        if (ff != 1)
+                        if (screentype != 1)
                         {
-                            if (ff == 2)
+                            if (screentype == 2)
                             {a = a * 1.2f;}
-                            else if (ff == 3)
+                            else if (screentype == 3)
                             { a = a * 3; }
-                            else if (ff == 4)
+                            else if (screentype == 4)
                             { a = a * 1.5; }
-                            else if (ff == 5)
+                            else if (screentype == 5)
                             { a = a * 2; }
-                            else if (ff > 5)
+                            else if (screentype > 5)
                             { a = a * 2.5; }
                         }
                         mm[z] = true;
@@ -953,36 +953,36 @@ public class Totalcus : MonoBehaviour
     /// </summary>
     void Pickingmovie(int cusnum, int mode)
     {
-        List<int> Which = new List<int>();
-        List<int> Scores = new List<int>();
+        List<int> films = new List<int>();
+        List<int> scores = new List<int>();
         int totalscore = 0;
 
         foreach (KeyValuePair<int, Fdata> kvp in floorcontroller.fdataMap)
         {
             if (mygenre[cusnum] == kvp.Value.genre)
             {
-                Which.Add(kvp.Key);
+                films.Add(kvp.Key);
                 // Popularity decays weekly: score = power1 * (power2 / 100)^(week - 1). For
                 // example, power1 80, power2 90 and week 3 give 80 * 0.81, which rounds to 65.
                 int score = Convert.ToInt32(kvp.Value.power1 * Mathf.Pow(kvp.Value.power2 * 0.01f, timer.week - 1));
-                Scores.Add(score);
+                scores.Add(score);
                 totalscore = totalscore + score;
             }
         }
 
-        if (Which.Count > 0)//Can buy
+        if (films.Count > 0)//Can buy
         {
             // Roulette draw over 0 to totalscore - 1. The first film whose running sum exceeds ran
             // wins. If every score is 0, no film wins and win stays 0.
-            int ran = Convert.ToInt32(UnityEngine.Random.Range(0, totalscore));
+            int ran = UnityEngine.Random.Range(0, totalscore);
             int sumscore = 0;
             int win = 0;
-            for (int i = 0; i < Which.Count; i++)
+            for (int i = 0; i < films.Count; i++)
             {
-                sumscore = sumscore + Scores[i];
+                sumscore = sumscore + scores[i];
                 if (ran < sumscore)
                 {
-                    win = Which[i];
+                    win = films[i];
                     break;
                 }
             }
@@ -1018,29 +1018,29 @@ public class Totalcus : MonoBehaviour
 
     void Elsemovie(int cusnum, int mode)
     {
-        List<int> Which = new List<int>();
-        List<int> Scores = new List<int>();
+        List<int> films = new List<int>();
+        List<int> scores = new List<int>();
         int totalscore = 0;
 
         foreach (KeyValuePair<int, Fdata> kvp in floorcontroller.fdataMap)
         {
-            Which.Add(kvp.Key);
+            films.Add(kvp.Key);
             int score = Convert.ToInt32(kvp.Value.power1 * Mathf.Pow(kvp.Value.power2 * 0.01f, timer.week - 1));
-            Scores.Add(score);
+            scores.Add(score);
             totalscore = totalscore + score;
         }
 
         // Same weighted draw as above, across all films.
-        int ran = Convert.ToInt32(UnityEngine.Random.Range(0, totalscore));
+        int ran = UnityEngine.Random.Range(0, totalscore);
         int sumscore = 0;
         int win = 0;
 
-        for (int i = 0; i < Which.Count; i++)
+        for (int i = 0; i < films.Count; i++)
         {
-            sumscore = sumscore + Scores[i];
+            sumscore = sumscore + scores[i];
             if (ran < sumscore)
             {
-                win = Which[i];
+                win = films[i];
                 break;
             }
         }

@@ -11,6 +11,6 @@ public class Whirl : MonoBehaviour
     {
         // Spins the object about its own z axis at 100 degrees per second, independent of frame
         // rate.
-        transform.Rotate(new Vector3(0, 0, 100) * Time.deltaTime * 1f);
+        transform.Rotate(new Vector3(0, 0, 100) * Time.deltaTime);
     }
 }

@@ -208,10 +208,10 @@ namespace BackEnd
       }
       else
       {
-                // Any platform that is neither Android nor iOS, desktop players included, is
-                // reported as the editor.
-                os = OSEditor;
-            }
+        // Any platform that is neither Android nor iOS, desktop players included, is
+        // reported as the editor.
+        os = OSEditor;
+      }
     }
   }
 }

@@ -79,9 +79,9 @@ namespace BackEnd
     /// </summary>
     public void Add(string key, Param keyValue)
     {
-            // The nested Param's list itself is stored, so later changes to that Param appear in
-            // this one's JSON.
-            AddValue(key, keyValue.GetValue());
+      // The nested Param's list itself is stored, so later changes to that Param appear in
+      // this one's JSON.
+      AddValue(key, keyValue.GetValue());
     }
 
     public void Add(string key, string[] keyValue)
@@ -238,7 +238,7 @@ namespace BackEnd
         int.Parse(key.Substring(0, 1));
         Debug.LogWarning(string.Format("the Key '{0}' is not validated", key));
       }
-      catch (Exception e)
+      catch (Exception)
       {
         ret = true;
       }

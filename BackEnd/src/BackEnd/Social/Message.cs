@@ -37,9 +37,7 @@ namespace BackEnd.Social
         RequestUrl = url
       };
 
-      BackendReturnObject BRO = ServerNetWork.GetInstance().GET(requestArgument);
-
-      return BRO;
+      return ServerNetWork.GetInstance().GET(requestArgument);
     }
 
     public BackendReturnObject GetSentMessageList()
@@ -51,9 +49,7 @@ namespace BackEnd.Social
         RequestUrl = url
       };
 
-      BackendReturnObject BRO = ServerNetWork.GetInstance().GET(requestArgument);
-
-      return BRO;
+      return ServerNetWork.GetInstance().GET(requestArgument);
     }
 
     public BackendReturnObject GetReceivedMessage(string indate)
@@ -66,9 +62,7 @@ namespace BackEnd.Social
         RequestUrl = url
       };
 
-      BackendReturnObject BRO = ServerNetWork.GetInstance().GET(requestArgument);
-
-      return BRO;
+      return ServerNetWork.GetInstance().GET(requestArgument);
     }
 
     public BackendReturnObject GetSentMessage(string indate)
@@ -80,9 +74,7 @@ namespace BackEnd.Social
         RequestUrl = url
       };
 
-      BackendReturnObject BRO = ServerNetWork.GetInstance().GET(requestArgument);
-
-      return BRO;
+      return ServerNetWork.GetInstance().GET(requestArgument);
     }
 
     public BackendReturnObject SendMessage(string receiver_indate, string contents)
@@ -99,9 +91,7 @@ namespace BackEnd.Social
         parameterList = param.GetValue()
       };
 
-      BackendReturnObject BRO = ServerNetWork.GetInstance().POST(requestArgument);
-
-      return BRO;
+      return ServerNetWork.GetInstance().POST(requestArgument);
     }
 
     public BackendReturnObject DeleteReceivedMessage(string message_indate)
@@ -113,9 +103,7 @@ namespace BackEnd.Social
         RequestUrl = url
       };
 
-      BackendReturnObject BRO = ServerNetWork.GetInstance().DELETE(requestArgument);
-
-      return BRO;
+      return ServerNetWork.GetInstance().DELETE(requestArgument);
     }
 
     public BackendReturnObject DeleteSentMessage(string message_indate)
@@ -127,9 +115,7 @@ namespace BackEnd.Social
         RequestUrl = url
       };
 
-      BackendReturnObject BRO = ServerNetWork.GetInstance().DELETE(requestArgument);
-
-      return BRO;
+      return ServerNetWork.GetInstance().DELETE(requestArgument);
     }
 
     public void GetReceivedMessageList(FinishChecker.isCompleted isfinish)
