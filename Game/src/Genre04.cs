@@ -72,9 +72,6 @@ public class Genre04 : MonoBehaviour
             // matching the twelve list entries.
             int j = Random.Range(0, 12);
             int j2 = Random.Range(0, 12);
-            Random.Range(0, 12);
-            Random.Range(0, 12);
-            Random.Range(0, 12);
 
             // main01 and main03 share controller j, while main02, main04 and main05 share
             // controller j2.
