@@ -128,16 +128,16 @@ public class HeartM : MonoBehaviour
 
     public void HeartChangeBtn(int wanth)
     {
-        int pp = 1;
+        int needgem = 1;
 
         // Hearts 3, 4, 7 and 8 cost 2 gems; the others cost 1.
         if (wanth == 3 || wanth == 4 || wanth == 7 || wanth == 8)
         {
-            pp = 2;   // 보석을 2점 사용
+            needgem = 2;   // 보석을 2점 사용
         }
 
         // The icon changes only if Usinggem returns true.
-        if (property.Usinggem(pp) == true)
+        if (property.Usinggem(needgem) == true)
         {
             NewImage(wanth);
             Heart3.SetActive(true);

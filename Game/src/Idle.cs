@@ -32,7 +32,7 @@ public class Idle : MonoBehaviour
         itemfun = ItemM.GetComponent<ItemFun>();
         itemalert = Itemalert.GetComponent<Alert>();
 
-        double ms = 0;
+        double awayseconds = 0;
 
         // A zero quittimestamp means no pending offline reward, and the panel is hidden.
         if (networkm.quittimestamp != 0)
@@ -42,18 +42,18 @@ public class Idle : MonoBehaviour
             // Seconds since the epoch as server time, compared with the stored quit timestamp in
             // seconds.
             System.TimeSpan diff = currentDate - new System.DateTime(1970, 1, 1, 0, 0, 0, 0).ToLocalTime();
-            ms = (int)diff.TotalSeconds - networkm.quittimestamp;
+            awayseconds = (int)diff.TotalSeconds - networkm.quittimestamp;
 
             // Absences under 600 seconds give nothing and hide the panel.
-            if(ms < 600)
+            if(awayseconds < 600)
             {
                 this.gameObject.SetActive(false);
                 return;
             }
 
             // Whole hours and the leftover minutes, e.g. 7,500 seconds gives 2 hours 5 minutes.
-            double hour = System.Math.Truncate(ms / 3600);
-            double min = System.Math.Truncate((ms / 60) % 60);
+            double hour = System.Math.Truncate(awayseconds / 3600);
+            double min = System.Math.Truncate((awayseconds / 60) % 60);
 
             if (hour == 60) { hour = 0; }
             if (min == 60) { min = 0; }
@@ -66,7 +66,7 @@ public class Idle : MonoBehaviour
             {                
                 // Convert.ToInt32 rounds to the nearest integer, with halves going to the even
                 // value.
-                idlecoin = System.Convert.ToInt32(2 * (ms / 600)); 
+                idlecoin = System.Convert.ToInt32(2 * (awayseconds / 600)); 
                 if(idlecoin > 300)
                 {
                     idlecoin = 300;
@@ -75,7 +75,7 @@ public class Idle : MonoBehaviour
             }
             else if (levelm.theatherlevel == 2)
             {
-                idlecoin = System.Convert.ToInt32(5 * (ms / 600));
+                idlecoin = System.Convert.ToInt32(5 * (awayseconds / 600));
                 if (idlecoin > 500)
                 {
                     idlecoin = 500;
@@ -84,7 +84,7 @@ public class Idle : MonoBehaviour
             }
             else if (levelm.theatherlevel == 3)
             {
-                idlecoin = System.Convert.ToInt32(10 * (ms / 600));
+                idlecoin = System.Convert.ToInt32(10 * (awayseconds / 600));
                 if (idlecoin > 1000)
                 {
                     idlecoin = 1000;
@@ -93,7 +93,7 @@ public class Idle : MonoBehaviour
             }
             else if (levelm.theatherlevel == 4)
             {
-                idlecoin = System.Convert.ToInt32(15 * (ms / 600));
+                idlecoin = System.Convert.ToInt32(15 * (awayseconds / 600));
                 if (idlecoin > 2000)
                 {
                       idlecoin = 2000;
@@ -102,7 +102,7 @@ public class Idle : MonoBehaviour
             }
             else if (levelm.theatherlevel >= 5)
             {
-                idlecoin = System.Convert.ToInt32(20 * (ms / 600));
+                idlecoin = System.Convert.ToInt32(20 * (awayseconds / 600));
                 if (idlecoin > 5000)
                 {
                     idlecoin = 5000;

@@ -68,11 +68,11 @@ public class Inviting : MonoBehaviour {
 
 			if (open && totalcus.totalnowcustomer < 5000)
 			{
-				float c = levelm.theatherlevel;
+				int level = levelm.theatherlevel;
                 // Each level starts from a base wait, subtracts one second per floor with an
                 // offset added back, then clamps the result. Example: level 2 on floor 5 gives
                 // 7-5+4 = 6, which is the upper bound.
-                if (c == 1)
+                if (level == 1)
 				{
                     spawnWait = 8f;
                     spawnWait = spawnWait - (buildinginfo.currentfloor) + 2;
@@ -85,7 +85,7 @@ public class Inviting : MonoBehaviour {
                         spawnWait = 8f;
                     }
                 }
-				else if (c == 2)
+				else if (level == 2)
 				{
                     spawnWait = 7f;
                     spawnWait = spawnWait - (buildinginfo.currentfloor) + 4;
@@ -98,7 +98,7 @@ public class Inviting : MonoBehaviour {
                         spawnWait = 6f;
                     }
                 }
-				else if (c == 3)
+				else if (level == 3)
 				{
                     spawnWait = 4f;
                     spawnWait = spawnWait - (buildinginfo.currentfloor) + 8;
@@ -111,7 +111,7 @@ public class Inviting : MonoBehaviour {
                         spawnWait = 4f;
                     }
                 }
-				else if (c == 4)
+				else if (level == 4)
 				{
                     spawnWait = 3f;
                     spawnWait = spawnWait - (buildinginfo.currentfloor) + 11;
@@ -124,7 +124,7 @@ public class Inviting : MonoBehaviour {
                         spawnWait = 2.5f;
                     }
                 }
-				else if (c >= 5)
+				else if (level >= 5)
 				{
                     spawnWait = 1.2f;
                 }
@@ -149,16 +149,16 @@ public class Inviting : MonoBehaviour {
 
 
                 totalcus.totalnowcustomer++;
-				// check cycles through 1 to 5000. When customerno is 4999, check is 5000 and
+				// cusnum cycles through 1 to 5000. When customerno is 4999, cusnum is 5000 and
 				// customerno resets to 0, so the next customer gets 1.
-				int check = totalcus.customerno%5000+1;
+				int cusnum = totalcus.customerno%5000+1;
 				totalcus.customerno++;
                 property.dailycustomer++;
-                totalcus.Newcustomer(check);
+                totalcus.Newcustomer(cusnum);
 
-				if(check == 5000) totalcus.customerno = 0;
+				if(cusnum == 5000) totalcus.customerno = 0;
 
-                newcustomer.GetComponent<Newplayer>().mynum = check;
+                newcustomer.GetComponent<Newplayer>().mynum = cusnum;
 
             }
             // When closed or full, the loop still waits the last spawnWait before checking again.

@@ -188,11 +188,11 @@ public class ItemFun : MonoBehaviour
         // Keys rise by one per reward so each entry is unique. Dictionary.Add throws if a key
         // repeats.
         itemlistnum++;
-        string time = itemfile[code]["time"].ToString();
+        string time;
         
         // Coin amounts of 10000 or more are shown divided by 10000 with the larger unit. Smaller
         // amounts get thousands separators. Example: 25000 shows as 2.5.
-        if ((code).ToString() == "9")
+        if (code == 9)
         {
             if (howmany >= 10000)
             {
@@ -206,7 +206,7 @@ public class ItemFun : MonoBehaviour
         else
         {
             // Gem and energy amounts show the plain count with a unit suffix.
-            time = (howmany).ToString() + "개";
+            time = howmany.ToString() + "개";
         }
         
 

@@ -125,14 +125,14 @@ public class LevelM : MonoBehaviour
                 signchange = 0;
             }
             //레벨 체크
-            float k = (boxinfo.satisfaction * 100 + coninfo.satisfaction * 100) * 0.5f;
-            // k is the average of the two satisfactions as a percent, e.g. 0.5 and 0.7 give 60.
+            float avgsatisfaction = (boxinfo.satisfaction * 100 + coninfo.satisfaction * 100) * 0.5f;
+            // The average of the two satisfactions as a percent, e.g. 0.5 and 0.7 give 60.
             // Each branch needs the current rank, so the rank rises at most one step per tick.
-            if (k >= 55 && buildinginfo.currentfloor >= 4 && theatherlevel == 1) { theatherlevel = 2; Startplus(); }
-            else if (k >= 65 && buildinginfo.currentfloor >= 6 && theatherlevel == 2) { theatherlevel = 3; Startplus(); }
-            else if (k >= 80 && buildinginfo.currentfloor >= 11 && theatherlevel == 3) { theatherlevel = 4; Startplus(); }
-            else if (k >= 90 && buildinginfo.currentfloor >= 20 && theatherlevel == 4) { theatherlevel = 5; Startplus(); }
-            else if (k >= 95 && buildinginfo.currentfloor >= 25 && theatherlevel == 5) { theatherlevel = 6; Startplus(); }
+            if (avgsatisfaction >= 55 && buildinginfo.currentfloor >= 4 && theatherlevel == 1) { theatherlevel = 2; Startplus(); }
+            else if (avgsatisfaction >= 65 && buildinginfo.currentfloor >= 6 && theatherlevel == 2) { theatherlevel = 3; Startplus(); }
+            else if (avgsatisfaction >= 80 && buildinginfo.currentfloor >= 11 && theatherlevel == 3) { theatherlevel = 4; Startplus(); }
+            else if (avgsatisfaction >= 90 && buildinginfo.currentfloor >= 20 && theatherlevel == 4) { theatherlevel = 5; Startplus(); }
+            else if (avgsatisfaction >= 95 && buildinginfo.currentfloor >= 25 && theatherlevel == 5) { theatherlevel = 6; Startplus(); }
 
             //레벨포인트 이상값방지
             if(mylevelpoint>10000)

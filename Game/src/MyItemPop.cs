@@ -411,61 +411,61 @@ public class MyItemPop : MonoBehaviour
     /// <summary>
     /// i is the slot number 1 to 6 on the current page. Each item handler returns false when it
     /// applied, and only then is the sound played and the item removed. Codes 9 to 11 take their
-    /// amount from howmany and always count as applied. An unknown code leaves way true, so nothing
+    /// amount from howmany and always count as applied. An unknown code leaves notapplied true, so nothing
     /// is consumed.
     /// </summary>
     public void AllChoice(int i)
     {
         string code = itemfun.itemlist[i + sortnum].codenum;
-        bool way = true;
+        bool notapplied = true;
         if (code == "1")
         {
-            way = itemfun.Item1();
+            notapplied = itemfun.Item1();
         }
         else if(code == "2")
         {
-            way = itemfun.Item2();
+            notapplied = itemfun.Item2();
         }
         else if (code == "3")
         {
-            way = itemfun.Item3();
+            notapplied = itemfun.Item3();
         }
         else if (code == "4")
         {
-            way = itemfun.Item4();
+            notapplied = itemfun.Item4();
         }
         else if (code == "5")
         {
-            way = itemfun.Item5();
+            notapplied = itemfun.Item5();
         }
         else if (code == "6")
         {
-            way = itemfun.Item6();
+            notapplied = itemfun.Item6();
         }
         else if (code == "7")
         {
-            way = itemfun.Item7();
+            notapplied = itemfun.Item7();
         }
         else if (code == "8")
         {
-            way = itemfun.Item8();
+            notapplied = itemfun.Item8();
         }
         else if (code == "9")
         {
             itemfun.Item9(itemfun.itemlist[i + sortnum].howmany);
-            way = false;
+            notapplied = false;
         }
         else if (code == "10")
         {
             itemfun.Item10(Convert.ToInt32(itemfun.itemlist[i + sortnum].howmany));
-            way = false;
+            notapplied = false;
         }
         else if (code == "11")
         {
             itemfun.Item11(Convert.ToInt32(itemfun.itemlist[i + sortnum].howmany));
-            way = false;
+            notapplied = false;
         }
-        if (way == false)
+        if (notapplied == false)
         {
             Strongbtsound.GetComponent<AudioSource>().Play();
             MinusItem(i);
