@@ -87,7 +87,7 @@ public class MovieChoiceUI : MonoBehaviour
     public void AllChoice(int k)
     {
         int key = k + sortnum;
-        int t = screenpick.tempi;
+        int floor = screenpick.tempi;
         if (key > floorinfo.moviecount)
         {
             return;
@@ -95,8 +95,8 @@ public class MovieChoiceUI : MonoBehaviour
         if (changemovie)
         {
             // The two-floor screen (6 below, 7 above) changes film on both halves.
-            int other = floorinfo.screentype[t] == 7 ? t - 1 : floorinfo.screentype[t] == 6 ? t + 1 : t;
-            foreach (int f in new[] { t, other })
+            int other = floorinfo.screentype[floor] == 7 ? floor - 1 : floorinfo.screentype[floor] == 6 ? floor + 1 : floor;
+            foreach (int f in new[] { floor, other })
             {
                 floorcontroller.tomorrowmovie[f] = floorcontroller.predata[key];
                 floorinfo.changemovie[f] = 1;
@@ -110,23 +110,23 @@ public class MovieChoiceUI : MonoBehaviour
         {
             return;
         }
-        floorinfo.screentype[t] = tempscreennum;
-        floorinfo.opencheck[t] = true;
-        floorinfo.ppp[t]++;
+        floorinfo.screentype[floor] = tempscreennum;
+        floorinfo.opencheck[floor] = true;
+        floorinfo.ppp[floor]++;
         // A floor raised by the shutter waits in notyetfloor until a film opens it.
         BuildingManager.GetComponent<BuildingInfo>().notyetfloor--;
         if (tempscreennum == 6)
         {
-            // The two-floor screen: a floor is raised above t as its upper half, type 7.
+            // The two-floor screen: a floor is raised above this one as its upper half, type 7.
             Shutter.GetComponent<Shutter>().MakeShutter();
             BuildingManager.GetComponent<BuildingInfo>().notyetfloor--;
-            t++;
-            floorinfo.screentype[t] = 7;
-            floorinfo.maxinpeople[t] = floorinfo.maxinpeople[t - 1];
-            floorinfo.opencheck[t] = true;
-            floorinfo.ppp[t]++;
+            floor++;
+            floorinfo.screentype[floor] = 7;
+            floorinfo.maxinpeople[floor] = floorinfo.maxinpeople[floor - 1];
+            floorinfo.opencheck[floor] = true;
+            floorinfo.ppp[floor]++;
         }
-        screenpick.Changemovie(key, t);
+        screenpick.Changemovie(key, floor);
         for (int i = key; i < floorinfo.moviecount; i++)
         {
             floorcontroller.predata[i] = floorcontroller.predata[i + 1];

@@ -411,8 +411,8 @@ public class MyItemPop : MonoBehaviour
     /// <summary>
     /// i is the slot number 1 to 6 on the current page. Each item handler returns false when it
     /// applied, and only then is the sound played and the item removed. Codes 9 to 11 take their
-    /// amount from howmany and always count as applied. An unknown code leaves notapplied true, so nothing
-    /// is consumed.
+    /// amount from howmany and always count as applied. An unknown code leaves notapplied true, so
+    /// nothing is consumed.
     /// </summary>
     public void AllChoice(int i)
     {

@@ -70,7 +70,7 @@ public class Property : MonoBehaviour
         {
             if (sc.ID != "")
             {
-                networkm.BackendAdd(System.Convert.ToInt32(i));
+                networkm.BackendAdd(i);
             }
         }
     }
@@ -82,7 +82,7 @@ public class Property : MonoBehaviour
         {
             if (sc.ID != "")
             {
-                networkm.BackendAdd(System.Convert.ToInt32(i));
+                networkm.BackendAdd(i);
             }
         }
     }
@@ -100,7 +100,7 @@ public class Property : MonoBehaviour
             {
                 if (sc.ID != "")
                 {
-                    networkm.BackendAdd(System.Convert.ToInt32(i));
+                    networkm.BackendAdd(i);
                 }
             }
             return true;
@@ -123,7 +123,7 @@ public class Property : MonoBehaviour
             {
                 if (sc.ID != "")
                 {
-                    networkm.BackendAdd(System.Convert.ToInt32(i));
+                    networkm.BackendAdd(i);
                 }
             }
             return true;
@@ -146,7 +146,7 @@ public class Property : MonoBehaviour
             {
                 if (sc.ID != "")
                 {
-                    networkm.BackendAdd(System.Convert.ToInt32(i));
+                    networkm.BackendAdd(i);
                 }
             }
             return true;

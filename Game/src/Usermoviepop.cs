@@ -320,13 +320,13 @@ public class Usermoviepop : MonoBehaviour
     {
         Strongbtnsound.GetComponent<AudioSource>().Play();
         tempi = i;
-        ShowOptions opt = new ShowOptions();
-        opt.resultCallback = HandleShowResult;
+        ShowOptions options = new ShowOptions();
+        options.resultCallback = HandleShowResult;
         // Order of sources: the rewarded video first; no-ad purchasers get the film straight away;
         // then the other ad network; finally the in-house ad.
         if (Advertisement.IsReady("rewardedVideo") && purchaser.noad == false)
         {
-            Advertisement.Show("rewardedVideo", opt);
+            Advertisement.Show("rewardedVideo", options);
         }
         else
         {
