@@ -41,7 +41,7 @@ public class Background : MonoBehaviour
             Sky2.SetActive(false);
             Sky3.SetActive(true);
         }
-               StartCoroutine(Check1());
+        StartCoroutine(Check1());
     }
 
     System.Collections.IEnumerator Check1()
@@ -54,7 +54,7 @@ public class Background : MonoBehaviour
                 if (prehour > 12)
                 {
                     Sky1.SetActive(true);
-                    StartCoroutine(FadeCanvasGroup(Sky03, Sky01)); 
+                    StartCoroutine(FadeSky(Sky03, Sky01)); 
                 }
             }
             else if (timer.hour < 11)
@@ -64,7 +64,7 @@ public class Background : MonoBehaviour
                 if (prehour == 7)
                 {
                     Sky2.SetActive(true);
-                    StartCoroutine(FadeCanvasGroup(Sky01, Sky02));
+                    StartCoroutine(FadeSky(Sky01, Sky02));
                 }
             }
             else
@@ -72,7 +72,7 @@ public class Background : MonoBehaviour
                 if (prehour == 10)
                 {
                     Sky3.SetActive(true);
-                    StartCoroutine(FadeCanvasGroup(Sky02, Sky03));
+                    StartCoroutine(FadeSky(Sky02, Sky03));
                 }
             }
             prehour = timer.hour;
@@ -80,22 +80,22 @@ public class Background : MonoBehaviour
         }
     }
     /// <summary>
-    /// Fades cg1 out and cg2 in over 5 seconds. The alphas are then set exactly, because the loop
-    /// stops just short of 1.
+    /// Fades oldsky out and newsky in over 5 seconds. The alphas are then set exactly, because the
+    /// loop stops just short of 1.
     /// </summary>
-    public System.Collections.IEnumerator FadeCanvasGroup(SpriteRenderer cg1, SpriteRenderer cg2)
+    public System.Collections.IEnumerator FadeSky(SpriteRenderer oldsky, SpriteRenderer newsky)
     {
         for (float accumTime = 0; accumTime < 5; accumTime += Time.deltaTime)
         {
             float lastOpacity = Mathf.Lerp(1, 0, accumTime / 5);
             float currentOpacity = Mathf.Lerp(0, 1, accumTime / 5);
-            cg1.color = new Color(1f, 1f, 1f, lastOpacity);
-            cg2.color = new Color(1f, 1f, 1f, currentOpacity);
+            oldsky.color = new Color(1f, 1f, 1f, lastOpacity);
+            newsky.color = new Color(1f, 1f, 1f, currentOpacity);
             yield return null;
         }
 
-        cg1.color = new Color(1f, 1f, 1f, 0);
-        cg2.color = new Color(1f, 1f, 1f, 1);
+        oldsky.color = new Color(1f, 1f, 1f, 0);
+        newsky.color = new Color(1f, 1f, 1f, 1);
         // Turns off the skies that don't match the hour at the end of the fade.
         if (timer.hour < 8)
         {

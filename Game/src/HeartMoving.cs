@@ -9,8 +9,8 @@ public class HeartMoving : MonoBehaviour
 {
     private Quaternion left;
     private Quaternion right;
-    private Vector3 vright;
-    private Vector3 vleft;
+    private Vector3 vup;
+    private Vector3 vdown;
     private Vector3 startpoint;
     private Vector3 sscale;
     private Vector3 bscale;
@@ -49,20 +49,20 @@ public class HeartMoving : MonoBehaviour
     IEnumerator Moving2()
     {
         // Targets lie 30 units above and below the position at coroutine start.
-        vright = new Vector3(transform.localPosition.x, transform.localPosition.y + 30, 1);
-        vleft = new Vector3(transform.localPosition.x, transform.localPosition.y - 30, 1);
+        vup = new Vector3(transform.localPosition.x, transform.localPosition.y + 30, 1);
+        vdown = new Vector3(transform.localPosition.x, transform.localPosition.y - 30, 1);
         startpoint = transform.localPosition;
         while (true)
         {
             yield return new WaitForSeconds(0.1f);
             for (float i = 0; i < 50; i++)
             {
-                transform.localPosition = Vector3.Lerp(transform.localPosition, vleft, 1 * Time.deltaTime);
+                transform.localPosition = Vector3.Lerp(transform.localPosition, vdown, Time.deltaTime);
                 yield return new WaitForSeconds(0.05f);
             }
             for (float i = 0; i < 50; i++)
             {
-                transform.localPosition = Vector3.Lerp(transform.localPosition, vright, 1 * Time.deltaTime);
+                transform.localPosition = Vector3.Lerp(transform.localPosition, vup, Time.deltaTime);
                 yield return new WaitForSeconds(0.05f);
             }
         }
